@@ -338,7 +338,7 @@ namespace miniAlert
 
             // HTTPGet's "FAIL" return is treated as a transport failure, with no message shown
             // here.
-            sResult = http.HTTPGet(strLink, this.g_userName, getUserPassword());
+            sResult = http.HTTPGet(strLink, g_userName, getUserPassword());
 
             if (sResult == "FAIL")
             {
@@ -458,12 +458,14 @@ namespace miniAlert
                     {
                         this.toolStripStatusLabel1.Text = "正在初始化......";
                         System.Windows.Forms.Application.DoEvents();
+                        this.MyFiles_GetCategoryDirect();
+                        this.toolStripStatusLabel1.Text = "";
                     }
                     if (webBrowser1.Url == null)
                     {
-                        string sLoginData = "UserName=" + HttpUtility.UrlEncode(this.g_userName) +
-                            "&Password=" + HttpUtility.UrlEncode(this.getUserPassword()) +
-                            "&RedirectTo=" + HttpUtility.UrlEncode(this.g_mailFileName + "/RedirectToNetdisk?ReadForm");
+                        string sLoginData = "UserName=" + HttpUtility.UrlEncode(g_userName) +
+                            "&Password=" + HttpUtility.UrlEncode(getUserPassword()) +
+                            "&RedirectTo=" + HttpUtility.UrlEncode(g_mailFileName + "/RedirectToNetdisk?ReadForm");
                         this.webBrowser1.Navigate(new System.Uri(g_serverName + "/names.nsf?Login"), null,
                             Encoding.UTF8.GetBytes(sLoginData), "Content-Type: application/x-www-form-urlencoded\r\n");
                     }
@@ -497,11 +499,11 @@ namespace miniAlert
         /// </summary>
         void timer_alert_Tick(object sender, System.EventArgs e)
         {
-            if (this.alertData == null)
+            if (alertData == null)
             {
                 return;
             }
-            if (this.g_functions.IndexOf("schedule") == -1)
+            if (g_functions.IndexOf("schedule") == -1)
             {
                 return;
             }
@@ -522,17 +524,17 @@ namespace miniAlert
 
             try
             {
-                for (i = 0; i < this.alertData.Length; i++)
+                for (i = 0; i < alertData.Length; i++)
                 {
                     if (status != -1)
                     {
-                        oldCacheID = this.alertData[i].sDateTime;
+                        oldCacheID = alertData[i].sDateTime;
 
                         // "yyyy-MM-dd HH:mm" strings are fixed-width, so ordinal comparison orders
                         // them by time. "2024-05-01 09:30" sorts before "2024-05-01 10:00".
                         if (oldCacheID != "" && oldCacheID.Length>=10 && oldCacheID.CompareTo(sDatetime) < 0)
                         {
-                            node = this.xmlSchedule.SelectSingleNode("/SCHEDULE/ALERTITEM[UNID='" + this.alertData[i].sID + "']");
+                            node = this.xmlSchedule.SelectSingleNode("/SCHEDULE/ALERTITEM[UNID='" + alertData[i].sID + "']");
                             
                             if (node != null)
                             {
@@ -544,7 +546,7 @@ namespace miniAlert
                                 // sounding on every tick until its ALERTITEM is gone.
                                 do
                                 {
-                                    hwnd = this.FindWindowEx(System.IntPtr.Zero, hwnd, System.IntPtr.Zero, "小秘书 - 日程提醒");
+                                    hwnd = FindWindowEx(System.IntPtr.Zero, hwnd, System.IntPtr.Zero, "小秘书 - 日程提醒");
 
                                     if (!hwnd.Equals(System.IntPtr.Zero))
                                     {
@@ -552,7 +554,7 @@ namespace miniAlert
                                         // process and is an AlertForm2.
                                         f = (AlertForm2)(Control.FromHandle(hwnd));
 
-                                        if (f.sID == this.alertData[i].sID)
+                                        if (f.sID == alertData[i].sID)
                                         {
                                             f.PlaySoundAndWarning();
                                             foundWindow = true;
@@ -564,7 +566,7 @@ namespace miniAlert
                                 if (foundWindow == false)
                                 {
                                     f = new AlertForm2();
-                                    f.sID = this.alertData[i].sID;
+                                    f.sID = alertData[i].sID;
                                     // Child 2 of ALERTITEM is shown as the start time and child 0
                                     // as the text.
                                     f.label1.Text = "开始时间：" + node.ChildNodes[2].InnerText;
@@ -628,7 +630,7 @@ namespace miniAlert
                 ix = this.listView_richeng.SelectedIndices[i];
 
                 sLink = g_serverName + "/weboa/common/schedule.nsf/0/" + this.listView_richeng.Items[ix].Name + "?SaveDocument";
-                sResult = http.HTTPPost(sLink, "Status=1", this.g_userName, getUserPassword());
+                sResult = http.HTTPPost(sLink, "Status=1", g_userName, getUserPassword());
                 if (sResult == "FAIL")
                 {
                     break;
@@ -702,7 +704,7 @@ namespace miniAlert
             {
                 XmlDocument xmlDoc = new XmlDocument();
                 // The periodic link is read from schedule.xml on disk, not from xmlSchedule.
-                xmlDoc.Load(this.g_mainPath + "\\schedule.xml");
+                xmlDoc.Load(g_mainPath + "\\schedule.xml");
                 System.Xml.XmlNode node = xmlDoc.SelectSingleNode("/SCHEDULE/ITEM[UNID='" + this.listView_richeng.Items[ix2].Name + "']");
                 if (node != null)
                 {
@@ -711,7 +713,7 @@ namespace miniAlert
                     // Child 8 must therefore be at least 32 characters long, or Substring throws.
                     sPeriodicDocUNID = sPeriodicDoc.Substring(sPeriodicDoc.Length - 32);
                     sLink = g_serverName + "/weboa/common/schedule.nsf/DeletePeriodicTask?OpenAgent&PeriodicDocUNID=" + sPeriodicDocUNID;
-                    sResult = http.HTTPGet(sLink, this.g_userName, getUserPassword());
+                    sResult = http.HTTPGet(sLink, g_userName, getUserPassword());
                     // Success is recognised only by "成功删除" in the reply. Any other reply is shown
                     // with its "ERROR_" prefix removed.
                     if (sResult.IndexOf("成功删除")==-1)
@@ -735,7 +737,7 @@ namespace miniAlert
                     ix = this.listView_richeng.SelectedIndices[i];
 
                     sLink = g_serverName + "/weboa/common/schedule.nsf/Default/" + this.listView_richeng.Items[ix].Name + "?DeleteDocument";
-                    sResult = http.HTTPGet(sLink, this.g_userName, getUserPassword());
+                    sResult = http.HTTPGet(sLink, g_userName, getUserPassword());
                     // Either the English or the Chinese confirmation text counts as deleted. The
                     // first failure stops the loop.
                     if (sResult.IndexOf("Deleted")==-1 && sResult.IndexOf("已删除")==-1)
@@ -895,10 +897,10 @@ namespace miniAlert
                     this.menu_showMainForm.Enabled = true;
                 }
 
-                if (g_functions.IndexOf("WinQ") != -1 && this.m_winQ!=null)
+                if (g_functions.IndexOf("WinQ") != -1 && m_winQ!=null)
                 {
                     this.menu_loginWinQ.Visible = true;
-                    if (this.m_winQ.UserState != "离线")
+                    if (m_winQ.UserState != "离线")
                     {
                         this.menu_loginWinQ.Enabled = false;
                     }
@@ -942,16 +944,16 @@ namespace miniAlert
         {
             this.g_addressXmlDoc = null;
 
-            if (System.IO.Directory.Exists(this.g_mainPath + "\\AddressBook") == false)
+            if (System.IO.Directory.Exists(g_mainPath + "\\AddressBook") == false)
             {
-                System.IO.Directory.CreateDirectory(this.g_mainPath + "\\AddressBook");
+                System.IO.Directory.CreateDirectory(g_mainPath + "\\AddressBook");
             }
 
-            if (System.IO.File.Exists(this.g_mainPath + "\\AddressBook\\组织架构.xml") == false)
+            if (System.IO.File.Exists(g_mainPath + "\\AddressBook\\组织架构.xml") == false)
             {
                 return;
             }
-            if (System.IO.File.Exists(this.g_mainPath + "\\AddressBook\\通讯录.xml") == false)
+            if (System.IO.File.Exists(g_mainPath + "\\AddressBook\\通讯录.xml") == false)
             {
                 return;
             }
@@ -966,14 +968,14 @@ namespace miniAlert
             {
                 this.treeView1.Nodes.Clear();
                 this.listView_ad.Items.Clear();
-                sfilename=this.g_mainPath + "\\AddressBook\\组织架构.xml";
+                sfilename=g_mainPath + "\\AddressBook\\组织架构.xml";
 
 
                 XmlDocument xmlDoc = new XmlDocument();
                 xmlDoc.Load(sfilename);
                 
                 this.g_addressXmlDoc = new XmlDocument();
-                this.g_addressXmlDoc.Load(this.g_mainPath + "\\AddressBook\\通讯录.xml");
+                this.g_addressXmlDoc.Load(g_mainPath + "\\AddressBook\\通讯录.xml");
 
 
                 XmlNodeList nodelist = xmlDoc.SelectNodes("/NAMES/DEPT"); 
@@ -986,7 +988,7 @@ namespace miniAlert
                     TreeNode mynode = this.AddTreeNode(this.treeView1, sLink);
                     // The ancestors of the user's current department are expanded so that
                     // department is visible on load.
-                    if (sLink == this.g_userCurrentDepartment)
+                    if (sLink == g_userCurrentDepartment)
                     {
                         TreeNode mynode2 = mynode.Parent;
 
@@ -999,7 +1001,7 @@ namespace miniAlert
                 }
 
                 //显示当前部门的所有联系人明细
-                nodelist = this.g_addressXmlDoc.SelectNodes("/NAMES/DEPT[@name='" + this.g_userCurrentDepartment + "']/P");
+                nodelist = this.g_addressXmlDoc.SelectNodes("/NAMES/DEPT[@name='" + g_userCurrentDepartment + "']/P");
                 Count = nodelist.Count;
                 this.listView_ad.BeginUpdate();
                 for (i = 0; i < Count; i++)
@@ -1117,7 +1119,7 @@ namespace miniAlert
 
 
                     // Online status is added only when the WinQ function is enabled.
-                    if (this.g_functions.IndexOf("WinQ") != -1)
+                    if (g_functions.IndexOf("WinQ") != -1)
                     {
                         this.UpdateOnlineUserDisplay(this.listView_ad);
                     }
@@ -1136,7 +1138,7 @@ namespace miniAlert
             this.listView_ad.Items.Clear();
             ListViewItem li;
 
-            string sfilename = this.g_mainPath + "\\AddressBook\\通讯录.xml";
+            string sfilename = g_mainPath + "\\AddressBook\\通讯录.xml";
             XmlDocument xmlDoc = new XmlDocument();
             xmlDoc.Load(sfilename);
 
@@ -1169,7 +1171,7 @@ namespace miniAlert
                 }
 
                 this.toolStripStatusLabel1.Text = "搜索到 " + Count.ToString() + " 个结果";
-                if (this.g_functions.IndexOf("WinQ") != -1)
+                if (g_functions.IndexOf("WinQ") != -1)
                 {
                     this.UpdateOnlineUserDisplay(this.listView_ad);
                 }

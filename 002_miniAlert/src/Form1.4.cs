@@ -7,7 +7,6 @@ using System.IO;
 using System.Web;
 using System.Windows.Forms;
 using System.Xml;
-using WorkLog;
 
 namespace miniAlert
 {

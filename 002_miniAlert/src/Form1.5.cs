@@ -10,8 +10,6 @@ using System.Xml;
 using System.Diagnostics;
 using System.Security;
 using Microsoft.Win32;
-using AltaVikTools;
-using IrisSkin2;
 using System.Security.Principal;
 
 namespace miniAlert

@@ -51,7 +51,7 @@ namespace miniAlert
         public static string g_userName, g_userName2, g_userDepartment, g_userCurrentDepartment, g_mailFileName, g_mailBodyField, g_fileBodyField;
         public static string g_configFileName, g_serverName, g_mailServerName, g_password, g_signature, g_functions, g_createList, g_companyPath;
         public static string g_sound1, g_sound2, g_recentContact, g_activeDirectoryServer;        
-        public static string g_extendMenu;
+        public static string g_extendMenu = "";
         public static int g_autoCloseAlertWindowTime;
         public static bool g_adAuthendicated=false;
         public static int g_interval;
@@ -74,6 +74,9 @@ namespace miniAlert
         public bool g_Updating;
         public XmlDocument g_addressXmlDoc;
         public Sunisoft.IrisSkin.SkinEngine skinEngine;
+        public static WinQ m_winQ;
+        public static object onlineUserLock = new object();
+        object lock1 = new object();
 
         #region controls
         private System.ComponentModel.IContainer components;
@@ -506,6 +509,27 @@ namespace miniAlert
                     item.Tag = ttt;
                     item.Name = "ExtendMenu";
                     ic.DropDownItems.Insert(1, item);
+                }
+            }
+
+            for (i = contextMenu_CreateNewDoc.Items.Count - 1; i >= 0; i--)
+            {
+                if (contextMenu_CreateNewDoc.Items[i].Name == "CreateNewDoc")
+                {
+                    contextMenu_CreateNewDoc.Items.RemoveAt(i);
+                }
+            }
+            arr = (g_createList ?? "").Split('§');
+            for (i = 0; i < arr.Length; i++)
+            {
+                ss = commonTools.Left(arr[i], "|");
+                ttt = commonTools.Right(arr[i], "|");
+                if (ss != "" && ttt != "")
+                {
+                    ToolStripMenuItem item = new ToolStripMenuItem(ss, null, new EventHandler(this.menu_handleCreateNewDoc));
+                    item.Tag = ttt;
+                    item.Name = "CreateNewDoc";
+                    contextMenu_CreateNewDoc.Items.Insert(contextMenu_CreateNewDoc.Items.IndexOf(toolStripSeparator8), item);
                 }
             }
 

@@ -1,0 +1,13 @@
+using System;
+using System.Windows.Forms;
+
+namespace miniAlert
+{
+    public partial class TextInputForm : Form
+    {
+        public TextInputForm()
+        {
+            InitializeComponent();
+        }
+    }
+}

@@ -1,0 +1,9 @@
+#!/bin/bash
+# Builds both programs, the server stand-in and the user32 stand-in into bin/.
+set -e
+cd "$(dirname "$0")"
+mkdir -p bin
+gcc -shared -fPIC -O2 -o bin/libuser32.so stubs/user32/user32.c -lX11 -lXss
+dotnet build 002_miniAlert/miniAlert.csproj -nologo -v q
+dotnet build 001_update/update.csproj -nologo -v q
+dotnet build stubs/server/OAServer.csproj -nologo -v q

@@ -1,0 +1,108 @@
+using System;
+using System.IO;
+using System.Reflection;
+using System.Windows.Forms;
+using miniAlert;
+
+[assembly: Xunit.CollectionBehavior(DisableTestParallelization = true)]
+
+namespace miniAlert.Tests
+{
+    // Reflection helpers: the tests go through Form1's own (private) methods as the program joins them.
+    static class TestUtil
+    {
+        const BindingFlags All = BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Static;
+
+        public static object Call(object o, string name, params object[] args)
+        {
+            Type t = o as Type ?? o.GetType();
+            try
+            {
+                return t.GetMethod(name, All).Invoke(o is Type ? null : o, args);
+            }
+            catch (TargetInvocationException e)
+            {
+                throw e.InnerException;
+            }
+        }
+
+        public static T Get<T>(object o, string name)
+        {
+            Type t = o as Type ?? o.GetType();
+            return (T)t.GetField(name, All).GetValue(o is Type ? null : o);
+        }
+
+        public static string MainPath
+        {
+            get { return Path.GetDirectoryName(typeof(Form1).Assembly.Location); }
+        }
+
+        // The statics that Program.Main and SettingForm's login set before Form1 is made.
+        public static Form1 NewForm1(string server, string user)
+        {
+            Form1.g_mainPath = MainPath;
+            Form1.g_serverName = server;
+            Form1.g_mailServerName = server;
+            Form1.g_userName = user;
+            Form1.g_interval = 5;
+            Form1.g_extendMenu = "";
+            return new Form1();
+        }
+
+        // A fresh copy of the sample data, served by the OA server stand-in on a free port.
+        public static OAServer.OAServer StartServer()
+        {
+            string data = Path.Combine(Path.GetTempPath(), "oa-test-" + Guid.NewGuid().ToString("N"));
+            OAServer.OAServer.CopyDirectory(Path.Combine(MainPath, "..", "..", "..", "stubs", "server", "data"), data);
+            System.Net.Sockets.TcpListener l = new System.Net.Sockets.TcpListener(System.Net.IPAddress.Loopback, 0);
+            l.Start();
+            int port = ((System.Net.IPEndPoint)l.LocalEndpoint).Port;
+            l.Stop();
+            OAServer.OAServer server = new OAServer.OAServer(data, port);
+            server.Start();
+            return server;
+        }
+
+        public static void Pump()
+        {
+            for (int i = 0; i < 20; i++)
+            {
+                Application.DoEvents();
+                System.Threading.Thread.Sleep(10);
+            }
+        }
+        }
+
+    // Closes every message box that code under test opens (under Mono a MessageBox is a modal form), answering
+    // with the given result, and records its text.
+    sealed class Boxes : IDisposable
+    {
+        public readonly System.Collections.Generic.List<string> Texts = new System.Collections.Generic.List<string>();
+        readonly Timer timer = new Timer();
+
+        public Boxes(DialogResult answer = DialogResult.OK)
+        {
+            this.timer.Interval = 50;
+            this.timer.Tick += delegate
+            {
+                foreach (Form f in new System.Collections.ArrayList(Application.OpenForms))
+                {
+                    if (f.GetType().Name == "MessageBoxForm")
+                    {
+                        this.Texts.Add((string)f.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(f));
+                        f.DialogResult = answer;
+                        f.Close();
+                    }
+                }
+            };
+            this.timer.Start();
+        }
+
+        public string All { get { return string.Join("\n", this.Texts); } }
+
+        public void Dispose()
+        {
+            this.timer.Dispose();
+        }
+    }
+}
