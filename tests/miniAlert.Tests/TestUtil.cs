@@ -63,6 +63,27 @@ namespace miniAlert.Tests
             return server;
         }
 
+        // Logs in through SettingForm as a user would (server, mail server, user, password, 登录), which fills the
+        // Form1 statics and writes config.ini. Returns the form's DialogResult; message boxes go to boxes.
+        public static DialogResult Login(string server, string user, string password, Boxes boxes)
+        {
+            Form1.g_mainPath = MainPath;
+            Form1.g_interval = 5;
+            Form1.g_extendMenu = "";
+            SettingForm f = new SettingForm();
+            f.sMainPath = MainPath;
+            f.Show();
+            Get<ComboBox>(f, "comboBox_server").Text = server;
+            Get<ComboBox>(f, "comboBox_mailServer").Text = server;
+            Get<ComboBox>(f, "comboBox_userName").Text = user;
+            Get<TextBox>(f, "textBox_password").Text = password;
+            Call(f, "button_ok_Click", f, EventArgs.Empty);
+            Pump();
+            DialogResult r = f.DialogResult;
+            f.Dispose();
+            return r;
+        }
+
         public static void Pump()
         {
             for (int i = 0; i < 20; i++)
