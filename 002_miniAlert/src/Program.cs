@@ -16,7 +16,6 @@ namespace miniAlert
 
             //主窗口创建之前就要用到的全局变量，其余的由登录窗口设置
             Form1.g_mainPath = Application.StartupPath;
-            Form1.g_configFileName = Form1.g_mainPath + "\\config.ini";
             Form1.g_interval = 5;
             Form1.g_extendMenu = "";
 
