@@ -253,6 +253,8 @@ namespace OAServer
         #endregion
 
         #region H5 address book, H10 quick menu
+        // Each P: N name, B department (its last part), A phone, C account: the columns 姓名, 部门, 电话, 账号 of the
+        // client's address lists, which its search (handleSearchADB) matches.
         void PersonXml(Req r)
         {
             var people = Load("people.xml", "people").Root.Elements("person").ToList();
@@ -264,7 +266,7 @@ namespace OAServer
                 var ps = people.Where(x => A(x, "dept") == d).ToList();
                 if (ps.Count > 0)
                     root.Add(new XElement("DEPT", new XAttribute("name", d), ps.Select(x => new XElement("P",
-                        new XElement("N", A(x, "name")), new XElement("B", A(x, "phone")), new XElement("A", A(x, "mobile")), new XElement("C", A(x, "email"))))));
+                        new XElement("N", A(x, "name")), new XElement("B", d.Substring(d.LastIndexOf('\\') + 1)), new XElement("A", A(x, "phone")), new XElement("C", A(x, "account"))))));
             }
             Xml(r, root);
         }

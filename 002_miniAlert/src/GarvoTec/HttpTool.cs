@@ -495,7 +495,12 @@ namespace GarvoTec
                 if (label != null)
                     label.Text = "等待回应......";
                 Application.DoEvents();
+                // Under Mono, BeginGetResponse may post its completion to the caller's WinForms context,
+                // which is blocked in WaitOne below; without a context it completes on the thread pool.
+                SynchronizationContext uiContext = SynchronizationContext.Current;
+                SynchronizationContext.SetSynchronizationContext(null);
                 req.BeginGetResponse(new AsyncCallback(GetResponseCallback), state);    // 获取服务器响应
+                SynchronizationContext.SetSynchronizationContext(uiContext);
                 allDone.WaitOne();
                 allDone.Reset();
                 if (label != null)
