@@ -1,9 +1,10 @@
 #!/bin/bash
-# Builds both programs, the server stand-in and the user32 stand-in into bin/.
+# Builds both programs, the server stand-in, the user32 stand-in and the shell-execute stand-in into bin/.
 set -e
 cd "$(dirname "$0")"
 mkdir -p bin
 gcc -shared -fPIC -O2 -o bin/libuser32.so stubs/user32/user32.c -lX11 -lXss
+gcc -shared -fPIC -O2 -o bin/libshellexec.so stubs/shellexec/shellexec.c -ldl
 dotnet build 002_miniAlert/miniAlert.csproj -nologo -v q
 dotnet build 001_update/update.csproj -nologo -v q
 dotnet build stubs/server/OAServer.csproj -nologo -v q
