@@ -4,7 +4,7 @@
 # (IM server on 127.0.0.1:2000) and stopped when miniAlert ends. Without a display, runs under xvfb-run.
 cd "$(dirname "$0")"
 [ -f bin/miniAlert.exe ] && [ -f bin/update.exe ] && [ -f bin/libshellexec.so ] || bash build.sh || exit 1
-export MONO_IOMAP=all LD_LIBRARY_PATH="$PWD/bin" LD_PRELOAD="$PWD/bin/libshellexec.so" PATH="$PWD/stubs/bin:$PATH"
+export FONTCONFIG_FILE="$PWD/stubs/fontconfig/fonts.conf" MONO_IOMAP=all LD_LIBRARY_PATH="$PWD/bin" LD_PRELOAD="$PWD/bin/libshellexec.so" PATH="$PWD/stubs/bin:$PATH"
 run() { if [ -n "$DISPLAY" ]; then "$@"; else xvfb-run -a -s "-screen 0 1280x1024x24" "$@"; fi; }
 if [ "$1" = update ]; then
     run mono bin/update.exe
