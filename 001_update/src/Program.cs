@@ -52,8 +52,9 @@ namespace update
             try
             {
                 // Only top-level files are listed, so subfolders of the update folder are never
-                // moved. A missing folder gives no files.
-                string[] curRecord = Directory.Exists(desFolder + @"\autoupdate\") ? Directory.GetFiles(desFolder + @"\autoupdate\", "*.*") : null;
+                // moved. A missing folder throws DirectoryNotFoundException, which is an
+                // IOException and gets the "still running" message.
+                string[] curRecord = Directory.GetFiles(desFolder + @"\autoupdate\", "*.*");
                 if (curRecord == null || curRecord.Length == 0)
                 {
                     MessageBox.Show( "错误：没有找到可供更新的文件");
