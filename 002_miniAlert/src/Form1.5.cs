@@ -637,6 +637,7 @@ namespace miniAlert
          if (lv.SelectedItems.Count <= 0)
             return;
 
+         Directory.CreateDirectory(g_mainPath + "\\msglog");   //还没有保存过消息记录时，目录不存在
          string[] sFiles = Directory.GetFiles(g_mainPath + "\\msglog", lv.SelectedItems[0].Text + "*.rtf");
          if (sFiles.Length <= 0)
          {

@@ -381,8 +381,15 @@ namespace miniAlert
 			catch (Exception e2)
 			{
 				LogDebugInfo("RecvCallBack:\r\n" + e2.Message + "\r\n" + e2.StackTrace);
-				c.Shutdown(SocketShutdown.Both);
-				c.Close();
+				try
+				{
+					c.Shutdown(SocketShutdown.Both);
+					c.Close();
+				}
+				catch (Exception e4)
+				{
+					sReceiveData = e4.Message;
+				}
 				KeepAlive = false;
 				fWinQLogon = false;
 				m_sUserState = WinQState.Offline;
