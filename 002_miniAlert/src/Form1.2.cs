@@ -376,6 +376,8 @@ namespace miniAlert
 				}
 
 
+				//另一个帐户的数据目录（Form1_Load 只为启动时的帐户建立）
+				Directory.CreateDirectory(g_mainPath + "\\" + g_userName);
 				Init();
 				toolStripStatusLabel1.Text = "正在连接服务器...";
 				Application.DoEvents();
@@ -1041,6 +1043,7 @@ namespace miniAlert
 					m_winQ.Quit();
 				}
 				SaveSetting();
+				notifyIcon1.Dispose();  //Mono 的 NotifyIcon 不随 components 释放，退出后才回收会出错
 			}
 		}
 
