@@ -42,17 +42,9 @@ namespace miniAlert.Tests
 
         static void AssertOpened(Boxes boxes, string log, params string[] expected)
         {
-            if ((Environment.GetEnvironmentVariable("LD_PRELOAD") ?? "").Contains("libshellexec"))
-            {
-                for (int i = 0; i < 50 && (!File.Exists(log) || File.ReadAllLines(log).Length < expected.Length); i++)
-                    TestUtil.Pump();
-                Assert.Equal(expected, File.ReadAllLines(log));
-            }
-            else
-            {
-                // Without the shell-execute stand-in Mono cannot start xdg-open: openUrl gets this far and says so.
-                Assert.Equal(expected.Length, boxes.Texts.Count(t => t.Contains("无法打开")));
-            }
+            for (int i = 0; i < 50 && (!File.Exists(log) || File.ReadAllLines(log).Length < expected.Length); i++)
+                TestUtil.Pump();
+            Assert.Equal(expected, File.ReadAllLines(log));
         }
 
         static string LoginRedirect(OAServer.OAServer server)
