@@ -192,7 +192,10 @@ namespace miniAlert
 
 			string[] arr = strReceive.Split('\n');
 			if(arr.Length < 2)
+			{
+				g_Updating = false;
 				return;
+			}
 
             if (arr[0].CompareTo(getVersion()) > 0)
             {
@@ -238,6 +241,10 @@ namespace miniAlert
                catch (System.Exception err)
                {
                   _ = err.Message;
+               }
+               finally
+               {
+                  g_Updating = false;
                }
             }
 
