@@ -519,7 +519,7 @@ namespace miniAlert
                     contextMenu_CreateNewDoc.Items.RemoveAt(i);
                 }
             }
-            arr = (g_createList ?? "").Split('§');
+            arr = g_createList.Split('§');
             for (i = 0; i < arr.Length; i++)
             {
                 ss = commonTools.Left(arr[i], "|");
