@@ -463,8 +463,13 @@ namespace GarvoTec
                     // aborts the request and sets IsTimeout, which ends this loop. When the event
                     // is set, the same callback runs with timedOut false and unregisters the wait
                     // handle.
-                    state.waitHandle = ThreadPool.RegisterWaitForSingleObject(allDone, new WaitOrTimerCallback(TimeoutCallback), state, 20000, true);
+                    RegisteredWaitHandle waitHandle = ThreadPool.RegisterWaitForSingleObject(allDone, new WaitOrTimerCallback(TimeoutCallback), state, 20000, true);
+                    state.waitHandle = waitHandle;
                     allDone.WaitOne();                                          // 等待发送数据
+                    // The write is done: the wait is dropped here too, because under Mono it may miss the
+                    // signal reset just below, and would then hold a pool thread and abort the request
+                    // after 20000 ms.
+                    waitHandle.Unregister(null);
                     allDone.Reset();
                     nLength += n;
                     // nFileLength is the file size. An empty file makes the loop skip this line,
@@ -495,7 +500,12 @@ namespace GarvoTec
                 if (label != null)
                     label.Text = "等待回应......";
                 Application.DoEvents();
+                // Started without the UI thread's SynchronizationContext: under Mono the request posts its
+                // completion to that context, and the UI thread is blocked in WaitOne below.
+                SynchronizationContext uiContext = SynchronizationContext.Current;
+                SynchronizationContext.SetSynchronizationContext(null);
                 req.BeginGetResponse(new AsyncCallback(GetResponseCallback), state);    // 获取服务器响应
+                SynchronizationContext.SetSynchronizationContext(uiContext);
                 allDone.WaitOne();
                 allDone.Reset();
                 if (label != null)
