@@ -46,7 +46,7 @@ namespace miniAlert.Tests
             Form1.g_userName = user;
             Form1.g_interval = 5;
             Form1.g_extendMenu = "";
-            Form1.g_createList = "";
+            Form1.g_createList = Form1.g_createList ?? "";
             return new Form1();
         }
 
