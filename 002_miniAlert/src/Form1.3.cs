@@ -985,7 +985,7 @@ namespace miniAlert
                     sLink = nodelist[i].InnerText;
                     // Department names are backslash-separated paths. AddTreeNode creates any
                     // missing ancestors.
-                    TreeNode mynode = this.AddTreeNode(this.treeView1, sLink);
+                    TreeNode mynode = AddTreeNode(this.treeView1, sLink);
                     // The ancestors of the user's current department are expanded so that
                     // department is visible on load.
                     if (sLink == g_userCurrentDepartment)
@@ -1033,7 +1033,7 @@ namespace miniAlert
         /// 12), then "A\B" labelled "B", then "A\B\C" labelled "C". Returns null if the parent
         /// still cannot be found.
         /// </summary>
-        private TreeNode AddTreeNode(TreeView tv, string sText)
+        internal static TreeNode AddTreeNode(TreeView tv, string sText)
         {
             TreeNode t = null;
             TreeNode[] ts = null;

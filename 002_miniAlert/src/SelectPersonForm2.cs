@@ -82,7 +82,7 @@ namespace miniAlert
                 for (i = 0; i < nodelist.Count; i++)
                 {
                     sLink = nodelist[i].InnerText;
-                    TreeNode mynode = AddTreeNode(treeView1, sLink);
+                    TreeNode mynode = Form1.AddTreeNode(treeView1, sLink);
                     if (sLink == Form1.g_userCurrentDepartment)
                     {
                         nodeCurrent = mynode;
@@ -103,40 +103,6 @@ namespace miniAlert
                 treeView1.SelectedNode = nodeCurrent;
                 nodeCurrent.EnsureVisible();
             }
-        }
-
-        //按完整路径添加部门节点，上级部门不存在时先添加上级部门
-        private TreeNode AddTreeNode(TreeView tv, string sText)
-        {
-            TreeNode t = null;
-            TreeNode[] ts = null;
-            string sParent = "";
-
-            int idx = sText.LastIndexOf("\\");
-            if (idx != -1)
-            {
-                sParent = sText.Substring(0, idx);
-            }
-
-            if (sParent != "")
-            {
-                ts = tv.Nodes.Find(sParent, true);
-                if (ts.Length == 0)
-                {
-                    AddTreeNode(tv, sParent);
-                    ts = tv.Nodes.Find(sParent, true);
-                }
-                if (ts.Length > 0)
-                {
-                    t = ts[0].Nodes.Add(sText, sText.Substring(idx + 1));
-                }
-            }
-            else
-            {
-                t = tv.Nodes.Add(sText, sText);
-            }
-
-            return t;
         }
 
         //显示指定部门的人员：姓名，然后是另外三项
