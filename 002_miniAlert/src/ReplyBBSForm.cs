@@ -29,30 +29,12 @@ namespace miniAlert
 
         private void button_selectCopyTo_Click(object sender, EventArgs e)
         {
-            int i;
-            string tempValue = "";
-
-            SelectPersonForm2 selectPersonForm = new SelectPersonForm2();
-            selectPersonForm.selectedPersons = textBox_copyTo.Text;
-            selectPersonForm.multiSelect = true;
-            if (selectPersonForm.ShowDialog() == DialogResult.OK)
-            {
-                for (i = 0; i < selectPersonForm.listBox1.Items.Count; i++)
-                {
-                    tempValue += selectPersonForm.listBox1.Items[i].ToString() + ",";
-                }
-                if (tempValue != "")
-                    textBox_copyTo.Text = tempValue.Substring(0, tempValue.Length - 1);
-                else
-                    textBox_copyTo.Text = "";
-            }
-            selectPersonForm.Dispose();
+            ReplyForm.SelectCopyTo(textBox_copyTo);
         }
 
         private void button_ok_Click(object sender, EventArgs e)
         {
             string sData;
-            string sResult;
 
             if (textBox_subject.Text.Trim() == "")
             {
@@ -72,28 +54,7 @@ namespace miniAlert
                   + "&Body=" + HttpUtility.UrlEncode(textBox_content.Text)
                   + "&CopyTo=" + HttpUtility.UrlEncode(textBox_copyTo.Text);
 
-            button_ok.Enabled = false;
-            button_cancel.Enabled = false;
-            label_status.Text = "正在发送，请稍候......";
-            Application.DoEvents();
-
-            sResult = xHttp.HTTPPost(sUrl, sData, Form1.g_userName, Form1.getUserPassword());
-
-            button_ok.Enabled = true;
-            button_cancel.Enabled = true;
-            label_status.Text = "";
-            //FAIL时HttpTool已经提示过，窗口保留以便重试
-            if (sResult == "FAIL")
-                return;
-            if (sResult.IndexOf("操作成功") != -1)
-            {
-                commonTools.msgbox("回复成功！", "", "info");
-                this.DialogResult = DialogResult.OK;
-            }
-            else
-            {
-                commonTools.msgbox(sResult);
-            }
+            ReplyForm.SendReply(this, xHttp, sUrl, sData, button_ok, button_cancel, label_status);
         }
 
         private void button_cancel_Click(object sender, EventArgs e)

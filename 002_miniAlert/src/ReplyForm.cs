@@ -30,6 +30,12 @@ namespace miniAlert
 
         private void button_selectCopyTo_Click(object sender, EventArgs e)
         {
+            SelectCopyTo(textBox_copyTo);
+        }
+
+        //选择抄送人员，ReplyBBSForm 也用
+        internal static void SelectCopyTo(TextBox textBox_copyTo)
+        {
             int i;
             string tempValue = "";
 
@@ -53,7 +59,6 @@ namespace miniAlert
         private void button_ok_Click(object sender, EventArgs e)
         {
             string sData;
-            string sResult;
 
             if (textBox_content.Text.Trim() == "")
             {
@@ -68,6 +73,15 @@ namespace miniAlert
             else
                 sData = "ExtraIdea=" + HttpUtility.UrlEncode(textBox_content.Text);
             sData += "&CopyTo=" + HttpUtility.UrlEncode(textBox_copyTo.Text);
+
+            SendReply(this, xHttp, sUrl, sData, button_ok, button_cancel, label_status);
+        }
+
+        //发送回复，ReplyBBSForm 也用：成功时提示并关闭窗口，否则显示服务器的回应
+        internal static void SendReply(Form form, GarvoTec.HttpTool xHttp, string sUrl, string sData, Button button_ok, Button button_cancel, Label label_status)
+        {
+            string sResult;
+            CommonTools commonTools = new CommonTools();
 
             button_ok.Enabled = false;
             button_cancel.Enabled = false;
@@ -85,7 +99,7 @@ namespace miniAlert
             if (sResult.IndexOf("操作成功") != -1)
             {
                 commonTools.msgbox("回复成功！", "", "info");
-                this.DialogResult = DialogResult.OK;
+                form.DialogResult = DialogResult.OK;
             }
             else
             {
