@@ -14,13 +14,7 @@ namespace miniAlert
             Application.EnableVisualStyles();
             Application.SetCompatibleTextRenderingDefault(false);
 
-            //主窗口创建之前就要用到的全局变量，其余的由登录窗口设置
-            Form1.g_mainPath = Application.StartupPath;
-            Form1.g_interval = 5;
-            Form1.g_extendMenu = "";
-
             SettingForm settingForm = new SettingForm();
-            settingForm.sMainPath = Form1.g_mainPath;
             DialogResult result = settingForm.ShowDialog();
             settingForm.Dispose();
             if (result == DialogResult.OK)
