@@ -136,18 +136,7 @@ namespace miniAlert
                 return;
             }
 
-            if (type == "todo")
-            {
-                if (!Form1.g_adAuthendicated)
-                {
-                    u = Form1.g_serverName + "/names.nsf?Login&UserName=" + Form1.g_userName + "&Password=" + Uri.EscapeDataString(Form1.getUserPassword()) + "&RedirectTo=" + url;
-                }
-                else
-                {
-                    u = Form1.g_serverName + url;
-                }
-            }
-            else if (type == "mail")
+            if (type == "mail")
             {
                 i = url.IndexOf("|");
                 if (i != -1)
