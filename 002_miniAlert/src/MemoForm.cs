@@ -44,36 +44,14 @@ namespace miniAlert
         }
 
         #region 选择人员
-        private string SelectPersons(string sSelected)
-        {
-            int i;
-            string sResult = sSelected;
-
-            SelectPersonForm2 selectPersonForm = new SelectPersonForm2();
-            selectPersonForm.selectedPersons = sSelected;
-            selectPersonForm.multiSelect = true;
-            if (selectPersonForm.ShowDialog() == DialogResult.OK)
-            {
-                sResult = "";
-                for (i = 0; i < selectPersonForm.listBox1.Items.Count; i++)
-                {
-                    sResult += selectPersonForm.listBox1.Items[i].ToString() + ",";
-                }
-                if (sResult != "")
-                    sResult = sResult.Substring(0, sResult.Length - 1);
-            }
-            selectPersonForm.Dispose();
-            return sResult;
-        }
-
         private void button_selectSendTo_Click(object sender, EventArgs e)
         {
-            textBox_sendTo.Text = SelectPersons(textBox_sendTo.Text);
+            textBox_sendTo.Text = SelectPersonForm2.SelectPersons(textBox_sendTo.Text);
         }
 
         private void button_selectCopyTo_Click(object sender, EventArgs e)
         {
-            textBox_copyTo.Text = SelectPersons(textBox_copyTo.Text);
+            textBox_copyTo.Text = SelectPersonForm2.SelectPersons(textBox_copyTo.Text);
         }
         #endregion
 

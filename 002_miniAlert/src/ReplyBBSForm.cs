@@ -29,7 +29,7 @@ namespace miniAlert
 
         private void button_selectCopyTo_Click(object sender, EventArgs e)
         {
-            ReplyForm.SelectCopyTo(textBox_copyTo);
+            textBox_copyTo.Text = SelectPersonForm2.SelectPersons(textBox_copyTo.Text);
         }
 
         private void button_ok_Click(object sender, EventArgs e)

@@ -30,30 +30,7 @@ namespace miniAlert
 
         private void button_selectCopyTo_Click(object sender, EventArgs e)
         {
-            SelectCopyTo(textBox_copyTo);
-        }
-
-        //选择抄送人员，ReplyBBSForm 也用
-        internal static void SelectCopyTo(TextBox textBox_copyTo)
-        {
-            int i;
-            string tempValue = "";
-
-            SelectPersonForm2 selectPersonForm = new SelectPersonForm2();
-            selectPersonForm.selectedPersons = textBox_copyTo.Text;
-            selectPersonForm.multiSelect = true;
-            if (selectPersonForm.ShowDialog() == DialogResult.OK)
-            {
-                for (i = 0; i < selectPersonForm.listBox1.Items.Count; i++)
-                {
-                    tempValue += selectPersonForm.listBox1.Items[i].ToString() + ",";
-                }
-                if (tempValue != "")
-                    textBox_copyTo.Text = tempValue.Substring(0, tempValue.Length - 1);
-                else
-                    textBox_copyTo.Text = "";
-            }
-            selectPersonForm.Dispose();
+            textBox_copyTo.Text = SelectPersonForm2.SelectPersons(textBox_copyTo.Text);
         }
 
         private void button_ok_Click(object sender, EventArgs e)

@@ -53,6 +53,29 @@ namespace miniAlert
             InitAddressBook();
         }
 
+        //打开选择人员窗口，返回逗号分隔的人员；取消时返回原来的 sSelected
+        internal static string SelectPersons(string sSelected)
+        {
+            int i;
+            string sResult = sSelected;
+
+            SelectPersonForm2 selectPersonForm = new SelectPersonForm2();
+            selectPersonForm.selectedPersons = sSelected;
+            selectPersonForm.multiSelect = true;
+            if (selectPersonForm.ShowDialog() == DialogResult.OK)
+            {
+                sResult = "";
+                for (i = 0; i < selectPersonForm.listBox1.Items.Count; i++)
+                {
+                    sResult += selectPersonForm.listBox1.Items[i].ToString() + ",";
+                }
+                if (sResult != "")
+                    sResult = sResult.Substring(0, sResult.Length - 1);
+            }
+            selectPersonForm.Dispose();
+            return sResult;
+        }
+
         //读取组织架构.xml生成部门树，读取通讯录.xml，然后显示当前用户所在部门的人员
         private void InitAddressBook()
         {
