@@ -388,7 +388,7 @@ namespace miniAlert
 				}
 				catch (Exception e4)
 				{
-					sReceiveData = e4.Message;
+					_ = e4.Message;
 				}
 				KeepAlive = false;
 				fWinQLogon = false;
