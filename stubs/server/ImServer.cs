@@ -21,7 +21,7 @@ namespace OAServer
 {
 	public class ImServer
 	{
-		public const char EndChar = '§';
+		private const char EndChar = '§';
 		private const string StateOnline = "在线";
 		private const string StateOffline = "离线";
 

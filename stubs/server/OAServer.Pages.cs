@@ -515,7 +515,7 @@ namespace OAServer
             Text(r, "成功删除 " + del.Count + " 封邮件");
         }
 
-        // Fields SendTo, CopyTo, BlindCopyTo (names or accounts, comma separated), Subject (or Title), Body;
+        // Fields SendTo, CopyTo (names or accounts, comma separated), Subject, Body;
         // the files are stored with the document; a copy goes to the mail of each recipient with an account.
         void CreateMemo(Req r)
         {
@@ -526,7 +526,7 @@ namespace OAServer
                 Posted(r, "发送失败：请指定收件人");
                 return;
             }
-            foreach (string n in Names(F(r, "SendTo") + "," + F(r, "CopyTo") + "," + F(r, "BlindCopyTo")))
+            foreach (string n in Names(F(r, "SendTo") + "," + F(r, "CopyTo")))
             {
                 XElement u = FindUserByAny(r.Users, n);
                 if (u == null && !people.Contains(n))
@@ -539,9 +539,8 @@ namespace OAServer
             }
             string unid = StorePost(r, "memo", "", "");
             XDocument mails = Load("mails.xml", "mails");
-            string subject = F(r, "Subject") != "" ? F(r, "Subject") : F(r, "Title");
             foreach (XElement u in to)
-                mails.Root.Add(NewMail(NewUnid(), A(u, "name"), A(r.U, "displayName"), subject, F(r, "Body"), unid));
+                mails.Root.Add(NewMail(NewUnid(), A(u, "name"), A(r.U, "displayName"), F(r, "Subject"), F(r, "Body"), unid));
             Save(mails, "mails.xml");
             Posted(r, "<UNID>" + unid + "</UNID>");
         }

@@ -30,7 +30,7 @@ namespace OAServer
         HttpListener listener;
 
         public string DataDir { get; private set; }
-        public int Port { get; private set; }
+        int Port;
         public string BaseUrl { get { return "http://127.0.0.1:" + Port; } }
         // Each request is written here as one line when set (Program sets the console).
         public TextWriter Log;
@@ -418,19 +418,6 @@ namespace OAServer
                 string unid = NewUnid();
                 d.Root.Add(NewMail(unid, owner, from, subject, body, ""));
                 Save(d, "mails.xml");
-                return unid;
-            }
-        }
-
-        public string AddNotice(string kind, string title, string body)
-        {
-            lock (sync)
-            {
-                XDocument d = Load("notices.xml", "notices");
-                string unid = NewUnid();
-                d.Root.Add(new XElement("notice", new XAttribute("unid", unid), new XAttribute("kind", kind),
-                    new XAttribute("date", Now("yyyy-MM-dd")), new XAttribute("title", title), new XAttribute("readBy", ""), body));
-                Save(d, "notices.xml");
                 return unid;
             }
         }
