@@ -340,7 +340,7 @@ typedef void *(*method_from_name_fn)(void *klass, const char *name, int param_co
 typedef void *(*virtual_method_fn)(void *obj, void *method);
 typedef void *(*runtime_invoke_fn)(void *method, void *obj, void **params, void **exc);
 
-static void set_control_visible(void *hWnd, int visible)
+static void set_control_visible(void *hWnd)
 {
     image_loaded_fn image_loaded = (image_loaded_fn)dlsym(RTLD_DEFAULT, "mono_image_loaded");
     class_from_name_fn class_from_name = (class_from_name_fn)dlsym(RTLD_DEFAULT, "mono_class_from_name");
@@ -350,7 +350,7 @@ static void set_control_visible(void *hWnd, int visible)
         (virtual_method_fn)dlsym(RTLD_DEFAULT, "mono_object_get_virtual_method");
     runtime_invoke_fn runtime_invoke = (runtime_invoke_fn)dlsym(RTLD_DEFAULT, "mono_runtime_invoke");
     void *image, *klass, *fromHandle, *setVisible, *control, *exc = NULL, *args[1];
-    uint8_t value = visible ? 1 : 0;
+    uint8_t value = 1;
 
     if (!image_loaded || !class_from_name || !method_from_name || !virtual_method || !runtime_invoke)
         return;
@@ -367,9 +367,9 @@ static void set_control_visible(void *hWnd, int visible)
     runtime_invoke(virtual_method(control, setVisible), control, args, &exc);
 }
 
-/* SW_HIDE (0) hides the window; every other command shows it: a WinForms control of this process
- * gets Visible set (above), and the X windows from hWnd up to its top-level window are mapped and
- * the top-level window raised. Returns whether it was visible before. */
+/* Form1 only shows (SW_SHOWNOACTIVATE): a WinForms control of this process gets Visible set (above),
+ * and the X windows from hWnd up to its top-level window are mapped and the top-level window raised.
+ * Returns whether it was visible before. */
 BOOL ShowWindow(void *hWnd, int nCmdShow)
 {
     Window w = (Window)hWnd, top, root, parent, *children;
@@ -377,6 +377,7 @@ BOOL ShowWindow(void *hWnd, int nCmdShow)
     XWindowAttributes attr;
     BOOL wasVisible = 0;
 
+    (void)nCmdShow;
     if (!w || !enter())
         return 0;
     top = toplevel_of(w);
@@ -385,29 +386,25 @@ BOOL ShowWindow(void *hWnd, int nCmdShow)
     leave();
 
     /* Managed code runs without the lock held. */
-    set_control_visible(hWnd, nCmdShow != 0);
+    set_control_visible(hWnd);
 
     if (!enter())
         return wasVisible;
-    if (nCmdShow == 0) {
-        XUnmapWindow(dpy, top);
-    } else {
-        while (w != top) {
-            XMapWindow(dpy, w);
-            children = NULL;
-            if (!XQueryTree(dpy, w, &root, &parent, &children, &n))
-                break;
-            if (children)
-                XFree(children);
-            w = parent;
-        }
-        XMapRaised(dpy, top);
+    while (w != top) {
+        XMapWindow(dpy, w);
+        children = NULL;
+        if (!XQueryTree(dpy, w, &root, &parent, &children, &n))
+            break;
+        if (children)
+            XFree(children);
+        w = parent;
     }
+    XMapRaised(dpy, top);
     leave();
     return wasVisible;
 }
 
-/* bInvert non-zero sets the urgency hint on the top-level window, zero clears it. Returns whether
+/* WinQ only flashes (bInvert true): sets the urgency hint on the top-level window. Returns whether
  * the window had the input focus. */
 BOOL FlashWindow(void *hWnd, BOOL bInvert)
 {
@@ -416,6 +413,7 @@ BOOL FlashWindow(void *hWnd, BOOL bInvert)
     int revert;
     BOOL active;
 
+    (void)bInvert;
     if (!w || !enter())
         return 0;
     top = toplevel_of(w);
@@ -426,10 +424,7 @@ BOOL FlashWindow(void *hWnd, BOOL bInvert)
         hints = *old;
         XFree(old);
     }
-    if (bInvert)
-        hints.flags |= XUrgencyHint;
-    else
-        hints.flags &= ~XUrgencyHint;
+    hints.flags |= XUrgencyHint;
     XSetWMHints(dpy, top, &hints);
     leave();
     return active;
