@@ -47,27 +47,8 @@ namespace miniAlert.Tests
             server.Stop();
         }
 
-        [Fact]
-        public void PassedAlertOpensOneReminderAndASecondTickNoOther()
-        {
-            // The sample schedule: zhangsan's call today at 23:59, alerted one day before.
-            OAServer.OAServer server = TestUtil.StartServer();
-            Form1 f = null;
-            try
-            {
-                using (Boxes boxes = new Boxes())
-                {
-                    f = ShowMainWindow(server, boxes);
-                    Assert.Equal(new[] { "开始时间：23:59|与客户的电话会议" }, TickTwice(f));
-                    Assert.DoesNotContain("到时提醒", boxes.All);
-                }
-            }
-            finally
-            {
-                CloseAll(f, server);
-            }
-        }
-
+        // The sample schedule has zhangsan's call today at 23:59, alerted one day before; two more are added, one alerted
+        // (3 days before tomorrow 08:00) and one not yet (10 minutes before the day after tomorrow 09:00).
         [Fact]
         public void EachPassedAlertGetsItsOwnReminderAndAFutureOneNone()
         {
@@ -83,6 +64,7 @@ namespace miniAlert.Tests
                 {
                     f = ShowMainWindow(server, boxes);
                     Assert.Equal(new[] { "开始时间：08:00|季度评审", "开始时间：23:59|与客户的电话会议" }, TickTwice(f));
+                    Assert.DoesNotContain("到时提醒", boxes.All);
                 }
             }
             finally

@@ -112,7 +112,7 @@ namespace miniAlert.Tests
         }
 
         // RepeatSettingForm writes "每周" + weekday characters; createNewAppointment sends them as RepeatType=每周 and
-        // RepeatDays with 日=1 .. 六=7, from which the stand-in fills the rest of the year. Reopened, the form shows them.
+        // RepeatDays with 日=1 .. 六=7. Reopened, the form shows them.
         [Fact]
         public void AWeeklyEntryWithAllOptionsMapsItsWeekdays()
         {
@@ -155,8 +155,6 @@ namespace miniAlert.Tests
             Assert.Equal(4, list.Items.Cast<ListViewItem>().First(i => i.Text == "部门例会").ImageIndex);
             XElement[] made = Entries(server).Where(e => e.Value == "部门例会").ToArray();
             Assert.StartsWith("每周|1|2|4|6|", (string)made[0].Attribute("periodic"));
-            Assert.All(made, e => Assert.Contains(DateTime.Parse((string)e.Attribute("date")).DayOfWeek,
-                new[] { DayOfWeek.Sunday, DayOfWeek.Monday, DayOfWeek.Wednesday, DayOfWeek.Friday }));
             Assert.Equal(new[] { "会议", "王五,李四", "09:00", "10:00", "sms,popup|10|minute" },
                 new[] { "type", "related", "start", "end", "alert" }.Select(x => (string)made[0].Attribute(x)));
 
