@@ -1,7 +1,6 @@
 using System;
 using System.IO;
 using System.Linq;
-using System.Reflection;
 using System.Windows.Forms;
 using System.Xml.Linq;
 using Xunit;
@@ -14,17 +13,7 @@ namespace miniAlert.Tests
         // Runs act once on the first visible form of type T for which ready holds (a modal dialog of the code).
         static Timer When<T>(Func<T, bool> ready, Action<T> act) where T : Form
         {
-            Timer t = new Timer { Interval = 100 };
-            t.Tick += delegate
-            {
-                T f = Application.OpenForms.OfType<T>().FirstOrDefault(x => x.Visible && ready(x));
-                if (f == null)
-                    return;
-                t.Dispose();
-                act(f);
-            };
-            t.Start();
-            return t;
+            return Ui.When(() => Application.OpenForms.OfType<T>().FirstOrDefault(x => x.Visible && ready(x)), act);
         }
 
         static void Click(Form f, string button)
@@ -161,17 +150,6 @@ namespace miniAlert.Tests
             server.Stop();
         }
 
-        // Mono's file dialog (a form of FileDialog's own) picks the file as if typed and opened.
-        static void PickFile(FileDialog d, string file)
-        {
-            Func<Type, string, object> get = (t, n) => t.GetField(n, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(d);
-            When<Form>(x => x == get(typeof(CommonDialog), "form"), x =>
-            {
-                ((ComboBox)get(typeof(FileDialog), "fileNameComboBox")).Text = file;
-                ((Button)get(typeof(FileDialog), "openSaveButton")).PerformClick();
-            });
-        }
-
         static bool Loaded(PeihedanForm d)
         {
             return TestUtil.Get<ComboBox>(d, "comboBox_nextNode").Items.Count > 0;
@@ -214,7 +192,7 @@ namespace miniAlert.Tests
                     });
                     Click(d, "button_selectPerson");
                     sendTo2 = TestUtil.Get<TextBox>(d, "textBox_sendTo").Text;
-                    PickFile(TestUtil.Get<OpenFileDialog>(d, "openFileDialog1"), att);
+                    Ui.PickFile(TestUtil.Get<OpenFileDialog>(d, "openFileDialog1"), att);
                     Click(d, "button_selectAtt");
                     Click(d, "button_submit");
                 });

@@ -61,24 +61,6 @@ namespace miniAlert.Tests
                 i.Selected = which(i);
         }
 
-        // Runs once on the first open form of type T (a modal dialog the code under test shows).
-        static Timer OnDialog<T>(Action<T> act) where T : Form
-        {
-            Timer t = new Timer();
-            t.Interval = 50;
-            t.Tick += delegate
-            {
-                T dlg = Application.OpenForms.OfType<T>().FirstOrDefault(d => d.Visible);
-                if (dlg != null)
-                {
-                    t.Stop();
-                    act(dlg);
-                }
-            };
-            t.Start();
-            return t;
-        }
-
         static void Submit(Form1 f, string text)
         {
             Get<TextBox>(f, "textBox_appointmentTitle").Text = text;
@@ -136,7 +118,7 @@ namespace miniAlert.Tests
             Get<ComboBox>(f, "comboBox_preAlertType").SelectedIndex = 0;
             Get<CheckBox>(f, "checkBox_alertSMS").Checked = true;
             LinkLabel link = Get<LinkLabel>(f, "linkLabel_repeatSetting");
-            using (OnDialog<RepeatSettingForm>(d =>
+            using (Ui.OnDialog<RepeatSettingForm>(d =>
             {
                 d.radio_RepeatWeek.Checked = true;
                 foreach (string box in new[] { "checkBox_sunday", "checkBox_monday", "checkBox_wednesday", "checkBox_friday" })
@@ -159,7 +141,7 @@ namespace miniAlert.Tests
                 new[] { "type", "related", "start", "end", "alert" }.Select(x => (string)made[0].Attribute(x)));
 
             bool[] shown = null;
-            using (OnDialog<RepeatSettingForm>(d =>
+            using (Ui.OnDialog<RepeatSettingForm>(d =>
             {
                 shown = new[] { "checkBox_sunday", "checkBox_monday", "checkBox_tuesday", "checkBox_friday" }
                     .Select(b => TestUtil.Get<CheckBox>(d, b).Checked).Concat(new[] { d.radio_RepeatWeek.Checked }).ToArray();
@@ -257,7 +239,7 @@ namespace miniAlert.Tests
             string[] loaded = null;
             using (Boxes boxes = new Boxes())
             {
-                using (OnDialog<ScheduleForm>(d =>
+                using (Ui.OnDialog<ScheduleForm>(d =>
                 {
                     loaded = new[] { "textBox_appointmentTitle", "textBox_relatePerson", "StartTime", "EndTime", "radio_typeMeeting" }
                         .Select(c => c.StartsWith("radio") ? TestUtil.Get<RadioButton>(d, c).Checked.ToString() : TestUtil.Get<Control>(d, c).Text).ToArray();

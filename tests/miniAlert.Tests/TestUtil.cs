@@ -1,8 +1,10 @@
 using System;
 using System.IO;
+using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using miniAlert;
+using Xunit;
 
 [assembly: Xunit.CollectionBehavior(DisableTestParallelization = true)]
 
@@ -125,6 +127,71 @@ namespace miniAlert.Tests
         public void Dispose()
         {
             this.timer.Dispose();
+        }
+    }
+
+    // Drives the program's modal dialogs from a WinForms timer, as a user would.
+    static class Ui
+    {
+        // Logs in as zhangsan (without the IM function, so that no IM server is needed) and shows the main window.
+        public static Form1 LoggedIn(OAServer.OAServer server, Boxes boxes)
+        {
+            string users = Path.Combine(server.DataDir, "users.xml");
+            File.WriteAllText(users, File.ReadAllText(users).Replace(",WinQ\"", "\""));
+            Assert.Equal(DialogResult.OK, TestUtil.Login(server.BaseUrl, "zhangsan", "123456", boxes));
+            Form1 f = new Form1();
+            f.Show();
+            // Form1_Shown (Init, the first refresh) ends by enabling timer_autoUpdate.
+            for (int i = 0; i < 500 && !TestUtil.Get<Timer>(f, "timer_autoUpdate").Enabled; i++)
+                TestUtil.Pump();
+            return f;
+        }
+
+        public static TextBox Box(Form f, string name)
+        {
+            return TestUtil.Get<TextBox>(f, name);
+        }
+
+        // Opens a context menu on a control as a right click does (Mono sets its SourceControl, then Opening runs).
+        public static void OpenMenu(Form1 f, string menu, Control c)
+        {
+            ContextMenuStrip m = TestUtil.Get<ContextMenuStrip>(f, menu);
+            TestUtil.Call(m, "SetSourceControl", c);
+            m.Show(c, System.Drawing.Point.Empty);
+            m.Close();
+        }
+
+        // Runs act once on the first visible form of type T (e.g. one that ShowDialog opens next).
+        public static Timer OnDialog<T>(Action<T> act) where T : Form
+        {
+            return When(() => Application.OpenForms.OfType<T>().FirstOrDefault(x => x.Visible), act);
+        }
+
+        // Answers the next ShowDialog of d (Mono's file dialog) with the given file, through its file-name box.
+        public static void PickFile(FileDialog d, string file)
+        {
+            Func<string, object> field = name => typeof(FileDialog).GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(d);
+            When(() => field("form") is Form form && form.Visible ? d : null, x =>
+            {
+                ((ComboBox)field("fileNameComboBox")).Text = file;
+                ((Button)field("openSaveButton")).PerformClick();
+            });
+        }
+
+        public static Timer When<T>(Func<T> find, Action<T> act) where T : class
+        {
+            Timer t = new Timer();
+            t.Interval = 50;
+            t.Tick += delegate
+            {
+                T x = find();
+                if (x == null)
+                    return;
+                t.Dispose();
+                act(x);
+            };
+            t.Start();
+            return t;
         }
     }
 }
