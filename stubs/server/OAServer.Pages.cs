@@ -81,8 +81,6 @@ namespace OAServer
                 HomePage(r);
             else if (UpdateFile(r))
                 return;
-            else if ((m = Regex.Match(r.Path, "\\.nsf/([^/]+)$", RegexOptions.IgnoreCase)).Success && a == "openform")
-                Html(r, m.Groups[1].Value, "<h3>" + H(m.Groups[1].Value) + "</h3><p>网页表单（服务器替身：只显示此页）。</p>");
             else
                 Html(r, "找不到", "<h3>HTTP Web Server: 找不到指定的内容</h3><p>" + H(r.Path) + "</p>", 404);
         }
