@@ -19,9 +19,7 @@ namespace miniAlert.Tests
 
         static Form1 LoggedIn(OAServer.OAServer server)
         {
-            using (Boxes boxes = new Boxes())
-                Assert.True(TestUtil.Login(server.BaseUrl, "zhangsan", "123456", boxes) == DialogResult.OK, boxes.All);
-            Form1 f = TestUtil.NewForm1(server.BaseUrl, "zhangsan");
+            Form1 f = Ui.NewForm1(server);
             IntPtr h = f.Handle;    // for the BeginInvoke of drag and drop
             return f;
         }

@@ -10,13 +10,6 @@ namespace miniAlert.Tests
     // J5: the schedule tab against the server stand-in, through Form1's own handlers.
     public class ScheduleTests
     {
-        static Form1 LoggedIn(OAServer.OAServer server)
-        {
-            using (Boxes boxes = new Boxes())
-                Assert.True(TestUtil.Login(server.BaseUrl, "zhangsan", "123456", boxes) == DialogResult.OK, boxes.All);
-            return TestUtil.NewForm1(server.BaseUrl, "zhangsan");
-        }
-
         static T Get<T>(Form1 f, string name)
         {
             return TestUtil.Get<T>(f, name);
@@ -71,7 +64,7 @@ namespace miniAlert.Tests
         public void AQuickEntryIsCreatedListedForItsDayAndDeleted()
         {
             OAServer.OAServer server = TestUtil.StartServer();
-            Form1 f = LoggedIn(server);
+            Form1 f = Ui.NewForm1(server);
             ListView list = ShowDay(f, DateTime.Today);
             Assert.Contains("技术部周会", Texts(list));
             Assert.Contains(DateTime.Today, Get<MonthCalendar>(f, "monthCalendar1").BoldedDates);
@@ -99,7 +92,7 @@ namespace miniAlert.Tests
         public void AWeeklyEntryWithAllOptionsMapsItsWeekdays()
         {
             OAServer.OAServer server = TestUtil.StartServer();
-            Form1 f = LoggedIn(server);
+            Form1 f = Ui.NewForm1(server);
             DateTime day = new DateTime(DateTime.Today.Year + 1, 6, 1);
             day = day.AddDays((8 - (int)day.DayOfWeek) % 7);    // a Monday
             ListView list = ShowDay(f, day);
@@ -159,7 +152,7 @@ namespace miniAlert.Tests
         public void RefusalsAndServerMessagesAreShownAndNothingIsCreated()
         {
             OAServer.OAServer server = TestUtil.StartServer();
-            Form1 f = LoggedIn(server);
+            Form1 f = Ui.NewForm1(server);
             ShowDay(f, DateTime.Today);
             int before = Entries(server).Length;
             using (Boxes boxes = new Boxes())
@@ -190,7 +183,7 @@ namespace miniAlert.Tests
         public void DeletingASeriesOrOneOfItOrTooMany()
         {
             OAServer.OAServer server = TestUtil.StartServer();
-            Form1 f = LoggedIn(server);
+            Form1 f = Ui.NewForm1(server);
             DateTime day = DateTime.Today.AddDays(1);
             string series = "每周|3|" + Guid.NewGuid().ToString("N").ToUpper();
             for (int i = 1; i <= 3; i++)
@@ -233,7 +226,7 @@ namespace miniAlert.Tests
         public void AnEntryIsEditedInScheduleForm()
         {
             OAServer.OAServer server = TestUtil.StartServer();
-            Form1 f = LoggedIn(server);
+            Form1 f = Ui.NewForm1(server);
             ListView list = ShowDay(f, DateTime.Today);
             Select(list, i => i.Text == "技术部周会");
             string[] loaded = null;

@@ -147,6 +147,14 @@ namespace miniAlert.Tests
             return f;
         }
 
+        // Logs in as zhangsan and makes Form1 (not shown) as Program.Main does after the log-in.
+        public static Form1 NewForm1(OAServer.OAServer server)
+        {
+            using (Boxes boxes = new Boxes())
+                Assert.True(TestUtil.Login(server.BaseUrl, "zhangsan", "123456", boxes) == DialogResult.OK, boxes.All);
+            return TestUtil.NewForm1(server.BaseUrl, "zhangsan");
+        }
+
         public static TextBox Box(Form f, string name)
         {
             return TestUtil.Get<TextBox>(f, name);
