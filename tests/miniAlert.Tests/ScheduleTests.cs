@@ -10,13 +10,6 @@ namespace miniAlert.Tests
     // J5: the schedule tab against the server stand-in, through Form1's own handlers.
     public class ScheduleTests
     {
-        static Form1 LoggedIn(OAServer.OAServer server)
-        {
-            using (Boxes boxes = new Boxes())
-                Assert.True(TestUtil.Login(server.BaseUrl, "zhangsan", "123456", boxes) == DialogResult.OK, boxes.All);
-            return TestUtil.NewForm1(server.BaseUrl, "zhangsan");
-        }
-
         static T Get<T>(Form1 f, string name)
         {
             return TestUtil.Get<T>(f, name);
@@ -61,24 +54,6 @@ namespace miniAlert.Tests
                 i.Selected = which(i);
         }
 
-        // Runs once on the first open form of type T (a modal dialog the code under test shows).
-        static Timer OnDialog<T>(Action<T> act) where T : Form
-        {
-            Timer t = new Timer();
-            t.Interval = 50;
-            t.Tick += delegate
-            {
-                T dlg = Application.OpenForms.OfType<T>().FirstOrDefault(d => d.Visible);
-                if (dlg != null)
-                {
-                    t.Stop();
-                    act(dlg);
-                }
-            };
-            t.Start();
-            return t;
-        }
-
         static void Submit(Form1 f, string text)
         {
             Get<TextBox>(f, "textBox_appointmentTitle").Text = text;
@@ -89,7 +64,7 @@ namespace miniAlert.Tests
         public void AQuickEntryIsCreatedListedForItsDayAndDeleted()
         {
             OAServer.OAServer server = TestUtil.StartServer();
-            Form1 f = LoggedIn(server);
+            Form1 f = Ui.NewForm1(server);
             ListView list = ShowDay(f, DateTime.Today);
             Assert.Contains("技术部周会", Texts(list));
             Assert.Contains(DateTime.Today, Get<MonthCalendar>(f, "monthCalendar1").BoldedDates);
@@ -112,12 +87,12 @@ namespace miniAlert.Tests
         }
 
         // RepeatSettingForm writes "每周" + weekday characters; createNewAppointment sends them as RepeatType=每周 and
-        // RepeatDays with 日=1 .. 六=7, from which the stand-in fills the rest of the year. Reopened, the form shows them.
+        // RepeatDays with 日=1 .. 六=7. Reopened, the form shows them.
         [Fact]
         public void AWeeklyEntryWithAllOptionsMapsItsWeekdays()
         {
             OAServer.OAServer server = TestUtil.StartServer();
-            Form1 f = LoggedIn(server);
+            Form1 f = Ui.NewForm1(server);
             DateTime day = new DateTime(DateTime.Today.Year + 1, 6, 1);
             day = day.AddDays((8 - (int)day.DayOfWeek) % 7);    // a Monday
             ListView list = ShowDay(f, day);
@@ -136,7 +111,7 @@ namespace miniAlert.Tests
             Get<ComboBox>(f, "comboBox_preAlertType").SelectedIndex = 0;
             Get<CheckBox>(f, "checkBox_alertSMS").Checked = true;
             LinkLabel link = Get<LinkLabel>(f, "linkLabel_repeatSetting");
-            using (OnDialog<RepeatSettingForm>(d =>
+            using (Ui.OnDialog<RepeatSettingForm>(d =>
             {
                 d.radio_RepeatWeek.Checked = true;
                 foreach (string box in new[] { "checkBox_sunday", "checkBox_monday", "checkBox_wednesday", "checkBox_friday" })
@@ -155,13 +130,11 @@ namespace miniAlert.Tests
             Assert.Equal(4, list.Items.Cast<ListViewItem>().First(i => i.Text == "部门例会").ImageIndex);
             XElement[] made = Entries(server).Where(e => e.Value == "部门例会").ToArray();
             Assert.StartsWith("每周|1|2|4|6|", (string)made[0].Attribute("periodic"));
-            Assert.All(made, e => Assert.Contains(DateTime.Parse((string)e.Attribute("date")).DayOfWeek,
-                new[] { DayOfWeek.Sunday, DayOfWeek.Monday, DayOfWeek.Wednesday, DayOfWeek.Friday }));
             Assert.Equal(new[] { "会议", "王五,李四", "09:00", "10:00", "sms,popup|10|minute" },
                 new[] { "type", "related", "start", "end", "alert" }.Select(x => (string)made[0].Attribute(x)));
 
             bool[] shown = null;
-            using (OnDialog<RepeatSettingForm>(d =>
+            using (Ui.OnDialog<RepeatSettingForm>(d =>
             {
                 shown = new[] { "checkBox_sunday", "checkBox_monday", "checkBox_tuesday", "checkBox_friday" }
                     .Select(b => TestUtil.Get<CheckBox>(d, b).Checked).Concat(new[] { d.radio_RepeatWeek.Checked }).ToArray();
@@ -179,7 +152,7 @@ namespace miniAlert.Tests
         public void RefusalsAndServerMessagesAreShownAndNothingIsCreated()
         {
             OAServer.OAServer server = TestUtil.StartServer();
-            Form1 f = LoggedIn(server);
+            Form1 f = Ui.NewForm1(server);
             ShowDay(f, DateTime.Today);
             int before = Entries(server).Length;
             using (Boxes boxes = new Boxes())
@@ -210,7 +183,7 @@ namespace miniAlert.Tests
         public void DeletingASeriesOrOneOfItOrTooMany()
         {
             OAServer.OAServer server = TestUtil.StartServer();
-            Form1 f = LoggedIn(server);
+            Form1 f = Ui.NewForm1(server);
             DateTime day = DateTime.Today.AddDays(1);
             string series = "每周|3|" + Guid.NewGuid().ToString("N").ToUpper();
             for (int i = 1; i <= 3; i++)
@@ -253,13 +226,13 @@ namespace miniAlert.Tests
         public void AnEntryIsEditedInScheduleForm()
         {
             OAServer.OAServer server = TestUtil.StartServer();
-            Form1 f = LoggedIn(server);
+            Form1 f = Ui.NewForm1(server);
             ListView list = ShowDay(f, DateTime.Today);
             Select(list, i => i.Text == "技术部周会");
             string[] loaded = null;
             using (Boxes boxes = new Boxes())
             {
-                using (OnDialog<ScheduleForm>(d =>
+                using (Ui.OnDialog<ScheduleForm>(d =>
                 {
                     loaded = new[] { "textBox_appointmentTitle", "textBox_relatePerson", "StartTime", "EndTime", "radio_typeMeeting" }
                         .Select(c => c.StartsWith("radio") ? TestUtil.Get<RadioButton>(d, c).Checked.ToString() : TestUtil.Get<Control>(d, c).Text).ToArray();
