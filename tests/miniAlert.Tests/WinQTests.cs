@@ -235,7 +235,7 @@ namespace miniAlert.Tests
             this.im.Start();
         }
 
-        // zhangsan logs in through SettingForm; the main window starts as Form1_Shown does (Init), which logs in to IM.
+        // zhangsan logs in through SettingForm; the main window is shown (Load, then Shown's Init logs in to IM).
         void Start(bool fresh = true)
         {
             if (fresh)
@@ -244,8 +244,7 @@ namespace miniAlert.Tests
             {
                 Assert.Equal(DialogResult.OK, TestUtil.Login(this.server.BaseUrl, "zhangsan", "123456", boxes));
                 this.f = new Form1();
-                IntPtr h = this.f.Handle;
-                TestUtil.Call(this.f, "Init");
+                this.f.Show();    // Load (address book download when missing), then Shown runs Init
                 Until(() => this.State == "在线" || this.State == "离开");    // 离开 once the X server has been idle 5 minutes
             }
         }
