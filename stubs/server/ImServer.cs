@@ -180,8 +180,8 @@ namespace OAServer
 		// 返回false时断开该连接
 		private bool ProcessCommand(ImSession session, string sText)
 		{
-			string sCommand = GetCommandName(sText);
-			string sValue = GetCommandValue(sText);
+			string sCommand, sValue;
+			GetCommand(sText, out sCommand, out sValue);
 			string v = GetText(sText);
 
 			if (sCommand == "login")
@@ -386,9 +386,11 @@ namespace OAServer
 			}
 		}
 
-		// 与客户端 WinQ.cs 相同的解析方式："[命令:值]文本"
-		private static string GetCommandName(string s)
+		// 与客户端 WinQ.cs 相同的解析方式："[命令:值]文本"，找不到时命令和值都是空
+		private static void GetCommand(string s, out string sCommand, out string sValue)
 		{
+			sCommand = "";
+			sValue = "";
 			int pos = s.IndexOf("[");
 			int pos2 = s.IndexOf("]");
 			if (pos != -1 && pos2 != -1 && pos2 > pos)
@@ -397,26 +399,10 @@ namespace OAServer
 				pos = temp.IndexOf(":");
 				if (pos != -1)
 				{
-					return temp.Substring(0, pos);
+					sCommand = temp.Substring(0, pos);
+					sValue = temp.Substring(pos + 1);
 				}
 			}
-			return "";
-		}
-
-		private static string GetCommandValue(string s)
-		{
-			int pos = s.IndexOf("[");
-			int pos2 = s.IndexOf("]");
-			if (pos != -1 && pos2 != -1 && pos2 > pos)
-			{
-				string temp = s.Substring(pos + 1, pos2 - pos - 1);
-				pos = temp.IndexOf(":");
-				if (pos != -1)
-				{
-					return temp.Substring(pos + 1);
-				}
-			}
-			return "";
 		}
 
 		private static string GetText(string s)
