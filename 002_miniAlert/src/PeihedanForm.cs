@@ -200,7 +200,7 @@ namespace miniAlert
                                            textBox_title.Text,
                                            textBox_sendTo.Text,
                                            comboBox_nextNode.SelectedItem.ToString(),
-                                           "<P style=\"line-height:150%;font-size:18px\">" + textBox_content.Text.Replace("\r\n", "<BR>") + "</P>",
+                                           "<P style=\"line-height:150%;font-size:18px\">" + textBox_content.Text.Replace("\n", "<BR>") + "</P>",
                                            textBox_content.Text.Length > 100 ? textBox_content.Text.Substring(0, 100) : textBox_content.Text,
                                            textBox_content.Text,
                                            "flow",

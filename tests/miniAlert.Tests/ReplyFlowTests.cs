@@ -173,7 +173,7 @@ namespace miniAlert.Tests
                     Assert.Equal(new[] { "部门经理审批", "部门会签", "指定处理人" }, step.Items.Cast<string>().ToArray());
                     Click(d, "button_submit");          // no title yet
                     TestUtil.Get<TextBox>(d, "textBox_title").Text = "服务器迁移方案";
-                    TestUtil.Get<TextBox>(d, "textBox_content").Text = "请审批附件中的迁移方案。";
+                    TestUtil.Get<TextBox>(d, "textBox_content").Text = "请审批附件中的迁移方案。" + Environment.NewLine + "周五前回复。";
                     // 部门经理审批 (SELECT_FROM_ADDBOOK, one person): the address-book picker.
                     When<SelectPersonForm2>(x => x.listView_ad.Items.Count > 0, p =>
                     {
@@ -208,6 +208,7 @@ namespace miniAlert.Tests
             Assert.Equal("张三,李四", Field(post, "SendTo"));
             Assert.Equal("指定处理人", Field(post, "NextNode"));
             Assert.Equal("工作配合单", Field(post, "FlowName"));
+            Assert.Contains("请审批附件中的迁移方案。<BR>周五前回复。", Field(post, "ContentBody"));
             Assert.Equal("附件内容", File.ReadAllText(Path.Combine(server.DataDir, "files", (string)post.Attribute("unid"), "方案.txt")));
             server.Stop();
         }
