@@ -291,7 +291,7 @@ namespace miniAlert
         private System.Windows.Forms.TextBox textBox_password;
         private System.Windows.Forms.ComboBox comboBox_userName;
         private System.Windows.Forms.LinkLabel linkLabel1;
-        private System.Windows.Forms.CheckBox checkBox1;
+        public System.Windows.Forms.CheckBox checkBox1;
         private System.Windows.Forms.Label ADUserName;
         private System.Windows.Forms.CheckBox checkBox＿dandiandenglu;
         private System.Windows.Forms.Label label_lannotec;

@@ -385,6 +385,7 @@ namespace miniAlert
                         if (sSetting != "")
                         {
                             checkBox1.Checked = true;
+                            textBox_password.Text = Form1.jiemi(sSetting);
                         }
                     }
 

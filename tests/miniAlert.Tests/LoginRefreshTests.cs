@@ -1,4 +1,5 @@
 using System;
+using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
@@ -92,6 +93,29 @@ namespace miniAlert.Tests
             string[] lines = File.ReadAllLines(ConfigIni);
             Assert.Equal(server.BaseUrl, lines[0].TrimStart('\uFEFF'));
             Assert.Equal(server.BaseUrl + "|" + server.BaseUrl + "|zhangsan", lines[4]);
+        }
+
+        // 保存密码、自动登录: the next start of the program (a copy in a fresh folder, given the config.ini of a log-in
+        // with the box ticked) logs in with nothing typed, and its main window's Load makes that account's folder.
+        [Fact]
+        public void J1_AutoLoginAtTheNextStartOpensTheMainWindowWithNothingTyped()
+        {
+            OAServer.OAServer server = TestUtil.StartServer();
+            string dir = Path.Combine(Path.GetTempPath(), "autologin-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(dir);
+            File.Copy(typeof(Form1).Assembly.Location, Path.Combine(dir, "miniAlert.exe"));
+            using (Boxes boxes = new Boxes())
+                Assert.Equal(DialogResult.OK, TestUtil.Login(server.BaseUrl, "zhangsan", "123456", boxes, true));
+            File.Copy(ConfigIni, Path.Combine(dir, "config.ini"));
+            Process p = Process.Start(new ProcessStartInfo("mono", "\"" + Path.Combine(dir, "miniAlert.exe") + "\"") { UseShellExecute = false });
+            for (int i = 0; i < 300 && !Directory.Exists(Path.Combine(dir, "zhangsan")); i++)
+                System.Threading.Thread.Sleep(100);
+            bool opened = Directory.Exists(Path.Combine(dir, "zhangsan"));
+            p.Kill();
+            p.WaitForExit();
+            Directory.Delete(dir, true);
+            server.Stop();
+            Assert.True(opened);
         }
 
         [Fact]

@@ -68,7 +68,7 @@ namespace miniAlert.Tests
 
         // Logs in through SettingForm as a user would (server, mail server, user, password, 登录), which fills the
         // Form1 statics and writes config.ini. Returns the form's DialogResult; message boxes go to boxes.
-        public static DialogResult Login(string server, string user, string password, Boxes boxes)
+        public static DialogResult Login(string server, string user, string password, Boxes boxes, bool autoLogin = false)
         {
             Form1.g_mainPath = MainPath;
             Form1.g_interval = 5;
@@ -80,6 +80,7 @@ namespace miniAlert.Tests
             Get<ComboBox>(f, "comboBox_mailServer").Text = server;
             Get<ComboBox>(f, "comboBox_userName").Text = user;
             Get<TextBox>(f, "textBox_password").Text = password;
+            Get<CheckBox>(f, "checkBox1").Checked = autoLogin;
             Call(f, "button_ok_Click", f, EventArgs.Empty);
             Pump();
             DialogResult r = f.DialogResult;
