@@ -4,7 +4,7 @@ set -e
 cd "$(dirname "$0")/.."
 bash build.sh
 dotnet build tests/miniAlert.Tests -nologo -v q
-export MONO_IOMAP=all PATH="$PWD/stubs/bin:$PATH" LD_LIBRARY_PATH="$PWD/bin" LD_PRELOAD="$PWD/bin/libshellexec.so"
+export MONO_IOMAP=all MONO_BROWSER_ENGINE=webkit PATH="$PWD/stubs/bin:$PATH" LD_LIBRARY_PATH="$PWD/bin" LD_PRELOAD="$PWD/bin/libshellexec.so"
 set +e
 timeout 1200 xvfb-run -a -s "-screen 0 1280x1024x24" dotnet test tests/miniAlert.Tests --no-build --logger "trx;LogFileName=result.trx" --results-directory tests/results 2>&1 | tee tests/results.log
 rc=${PIPESTATUS[0]}

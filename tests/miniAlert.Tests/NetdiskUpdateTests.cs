@@ -2,9 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
-using System.Reflection;
-using System.Runtime.Remoting.Messaging;
-using System.Runtime.Remoting.Proxies;
 using System.Text;
 using System.Windows.Forms;
 using System.Xml.Linq;
@@ -127,40 +124,16 @@ namespace miniAlert.Tests
             server.Stop();
         }
 
-        // Mono's WebBrowser has no engine and drops the addresses it is given: this stands in for the engine
-        // interface (Navigation answers with another such stand-in) and records what Go receives.
-        sealed class BrowserEngine : RealProxy
-        {
-            readonly List<string> urls;
-            BrowserEngine(Type t, List<string> urls) : base(t) { this.urls = urls; }
-
-            public static List<string> Record(WebBrowser b)
-            {
-                FieldInfo host = typeof(WebBrowserBase).GetField("webHost", BindingFlags.NonPublic | BindingFlags.Instance);
-                List<string> urls = new List<string>();
-                host.SetValue(b, new BrowserEngine(host.FieldType, urls).GetTransparentProxy());
-                return urls;
-            }
-
-            public override IMessage Invoke(IMessage msg)
-            {
-                IMethodCallMessage call = (IMethodCallMessage)msg;
-                Type r = ((MethodInfo)call.MethodBase).ReturnType;
-                object ret = r.IsValueType && r != typeof(void) ? Activator.CreateInstance(r) : null;
-                if (call.MethodName == "get_Navigation")
-                    ret = new BrowserEngine(r, urls).GetTransparentProxy();
-                else if (call.MethodName == "Go" && call.ArgCount > 0 && call.Args[0] is string)
-                    urls.Add((string)call.Args[0]);
-                return new ReturnMessage(ret, null, 0, call.LogicalCallContext, call);
-            }
-        }
-
+        // The embedded browser's pages go through its engine (stubs/webbrowser) to the browser stand-in: the tab posts
+        // the log-in, the search, 网络硬盘首页 and 设置文件夹 go through the log-in redirect, a folder opens its view once
+        // a page is open; an empty search is refused.
         [Fact]
         public void NetdiskPagesGoToTheBrowserAndEmptySearchIsRefused()
         {
             OAServer.OAServer server = TestUtil.StartServer();
             Form1 f = LoggedIn(server);
-            List<string> urls = BrowserEngine.Record(TestUtil.Get<WebBrowser>(f, "webBrowser1"));
+            string log = Path.Combine(Path.GetTempPath(), "urls-" + Guid.NewGuid().ToString("N") + ".log");
+            Environment.SetEnvironmentVariable("XDG_OPEN_LOG", log);
             using (Boxes boxes = new Boxes())
             {
                 OpenNetdiskTab(f);
@@ -168,11 +141,18 @@ namespace miniAlert.Tests
                 Assert.Equal(new[] { "请输入要搜索的文字" }, boxes.Texts);
                 TestUtil.Get<TextBox>(f, "textBox_uploadFileSearch").Text = "计划";
                 TestUtil.Call(f, "button_uploadFileSearch_Click", null, EventArgs.Empty);
+                TestUtil.Call(f, "button_refreshMyFile_Click", null, EventArgs.Empty);
                 TestUtil.Call(f, "button_setCategory_Click", null, EventArgs.Empty);
+                TestUtil.Get<ComboBox>(f, "comboBox_uploadFileType").SelectedIndex = 1;
             }
-            Assert.Equal(new[] { "/names.nsf?Login", "/mail/zhangsan.nsf/($NetdiskSearchView)?SearchView&Query=计划&SearchMax=250",
-                "/names.nsf?Login&UserName=zhangsan&Password=123456&RedirectTo=/mail/zhangsan.nsf/RedirectToMyCategory?ReadForm" },
-                urls.Select(u => Uri.UnescapeDataString(u).Replace(server.BaseUrl, "")));
+            for (int i = 0; i < 50 && (!File.Exists(log) || File.ReadAllLines(log).Length < 5); i++)
+                System.Threading.Thread.Sleep(100);  // the browser stand-in runs in its own processes
+            Environment.SetEnvironmentVariable("XDG_OPEN_LOG", null);
+            string login = "/names.nsf?Login&UserName=zhangsan&Password=123456&RedirectTo=/mail/zhangsan.nsf/";
+            Assert.Equal(new[] { "/mail/zhangsan.nsf/($NetdiskSearchView)?SearchView&Query=计划&SearchMax=250",
+                "/mail/zhangsan.nsf/viewByCategory?OpenView&RestrictToCategory=工作文档", "/names.nsf?Login",
+                login + "RedirectToMyCategory?ReadForm", login + "RedirectToNetdisk?ReadForm" },
+                File.ReadAllLines(log).Select(u => Uri.UnescapeDataString(u).Replace(server.BaseUrl, "")).OrderBy(u => u, StringComparer.Ordinal));
             f.Dispose();
             server.Stop();
         }
