@@ -104,8 +104,7 @@ namespace miniAlert.Tests
         [Fact]
         public void ViewPersonOpensThePersonPageThroughTheLogin()
         {
-            string log = Path.Combine(Path.GetTempPath(), "urls-" + Guid.NewGuid().ToString("N") + ".log");
-            Environment.SetEnvironmentVariable("XDG_OPEN_LOG", log);
+            string log = Ui.BrowserLog();
             Form1 f = TestUtil.NewForm1("http://oa.test", "zhangsan");
             Form1.g_password = "";
             Form1.g_functions = "ad";
@@ -122,11 +121,8 @@ namespace miniAlert.Tests
                 Form1.g_adAuthendicated = false;
                 Assert.Empty(boxes.Texts);
             }
-            for (int i = 0; i < 50 && (!File.Exists(log) || File.ReadAllLines(log).Length < 2); i++)
-                System.Threading.Thread.Sleep(100);  // the browser stand-in runs in its own processes
-            Environment.SetEnvironmentVariable("XDG_OPEN_LOG", null);
             Assert.Equal(new[] { "http://oa.test/names.nsf?Login&UserName=zhangsan&Password=&RedirectTo=" + page, "http://oa.test" + page },
-                File.ReadAllLines(log).OrderBy(x => x));
+                Ui.OpenedUrls(log, 2).OrderBy(x => x));
             f.Dispose();
         }
 

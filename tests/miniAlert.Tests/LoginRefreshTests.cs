@@ -30,22 +30,6 @@ namespace miniAlert.Tests
                 Form1.m_winQ.Quit();
             f.Dispose();
             server.Stop();
-            Environment.SetEnvironmentVariable("XDG_OPEN_LOG", null);
-        }
-
-        // Where the browser stand-in (stubs/bin/xdg-open) writes the URLs it is given.
-        static string BrowserLog()
-        {
-            string log = Path.Combine(Path.GetTempPath(), "xdg-open-" + Guid.NewGuid().ToString("N") + ".log");
-            Environment.SetEnvironmentVariable("XDG_OPEN_LOG", log);
-            return log;
-        }
-
-        static void AssertOpened(Boxes boxes, string log, params string[] expected)
-        {
-            for (int i = 0; i < 50 && (!File.Exists(log) || File.ReadAllLines(log).Length < expected.Length); i++)
-                TestUtil.Pump();
-            Assert.Equal(expected, File.ReadAllLines(log));
         }
 
         static string LoginRedirect(OAServer.OAServer server)
@@ -252,7 +236,7 @@ namespace miniAlert.Tests
         public void J3_ANewTodoOnTheServerPopsTheAlertAtTheNextRefreshAndOpensFromIt()
         {
             OAServer.OAServer server = TestUtil.StartServer();
-            string log = BrowserLog();
+            string log = Ui.BrowserLog();
             using (Boxes boxes = new Boxes())
             {
                 Form1 f = ShowMain(server, boxes);
@@ -271,8 +255,8 @@ namespace miniAlert.Tests
 
                 TestUtil.Call(alert, "link_title_LinkClicked", links[0], null);
                 TestUtil.Pump();
-                AssertOpened(boxes, log, LoginRedirect(server) + "/weboa/webpage.nsf",
-                    LoginRedirect(server) + "/weboa/common/todo.nsf/0/" + unid + "?OpenDocument");
+                Assert.Equal(new[] { LoginRedirect(server) + "/weboa/webpage.nsf",
+                    LoginRedirect(server) + "/weboa/common/todo.nsf/0/" + unid + "?OpenDocument" }, Ui.OpenedUrls(log, 2));
                 alert.Dispose();
                 Close(f, server);
             }
@@ -282,7 +266,7 @@ namespace miniAlert.Tests
         public void J4_TheHomePageATodoAMailAndANoticeGoToTheBrowserThroughTheLoginRedirect()
         {
             OAServer.OAServer server = TestUtil.StartServer();
-            string log = BrowserLog();
+            string log = Ui.BrowserLog();
             using (Boxes boxes = new Boxes())
             {
                 Form1 f = ShowMain(server, boxes);
@@ -303,7 +287,7 @@ namespace miniAlert.Tests
                     login + System.Web.HttpUtility.UrlEncode(bbs.SubItems[3].Text.Split('|')[0]),
                     login + notice.Items[0].Name,
                 };
-                AssertOpened(boxes, log, expected);
+                Assert.Equal(expected, Ui.OpenedUrls(log, expected.Length));
                 Close(f, server);
             }
         }

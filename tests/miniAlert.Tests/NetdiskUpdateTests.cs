@@ -132,8 +132,7 @@ namespace miniAlert.Tests
         {
             OAServer.OAServer server = TestUtil.StartServer();
             Form1 f = LoggedIn(server);
-            string log = Path.Combine(Path.GetTempPath(), "urls-" + Guid.NewGuid().ToString("N") + ".log");
-            Environment.SetEnvironmentVariable("XDG_OPEN_LOG", log);
+            string log = Ui.BrowserLog();
             using (Boxes boxes = new Boxes())
             {
                 OpenNetdiskTab(f);
@@ -145,14 +144,11 @@ namespace miniAlert.Tests
                 TestUtil.Call(f, "button_setCategory_Click", null, EventArgs.Empty);
                 TestUtil.Get<ComboBox>(f, "comboBox_uploadFileType").SelectedIndex = 1;
             }
-            for (int i = 0; i < 50 && (!File.Exists(log) || File.ReadAllLines(log).Length < 5); i++)
-                System.Threading.Thread.Sleep(100);  // the browser stand-in runs in its own processes
-            Environment.SetEnvironmentVariable("XDG_OPEN_LOG", null);
             string login = "/names.nsf?Login&UserName=zhangsan&Password=123456&RedirectTo=/mail/zhangsan.nsf/";
             Assert.Equal(new[] { "/mail/zhangsan.nsf/($NetdiskSearchView)?SearchView&Query=计划&SearchMax=250",
                 "/mail/zhangsan.nsf/viewByCategory?OpenView&RestrictToCategory=工作文档", "/names.nsf?Login",
                 login + "RedirectToMyCategory?ReadForm", login + "RedirectToNetdisk?ReadForm" },
-                File.ReadAllLines(log).Select(u => Uri.UnescapeDataString(u).Replace(server.BaseUrl, "")).OrderBy(u => u, StringComparer.Ordinal));
+                Ui.OpenedUrls(log, 5).Select(u => Uri.UnescapeDataString(u).Replace(server.BaseUrl, "")).OrderBy(u => u, StringComparer.Ordinal));
             f.Dispose();
             server.Stop();
         }

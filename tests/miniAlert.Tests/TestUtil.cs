@@ -156,6 +156,24 @@ namespace miniAlert.Tests
             return TestUtil.NewForm1(server.BaseUrl, "zhangsan");
         }
 
+        // Points the browser stand-in (stubs/bin/xdg-open) at a new log, where it writes each URL it is given.
+        public static string BrowserLog()
+        {
+            string log = Path.Combine(Path.GetTempPath(), "xdg-open-" + Guid.NewGuid().ToString("N") + ".log");
+            Environment.SetEnvironmentVariable("XDG_OPEN_LOG", log);
+            return log;
+        }
+
+        // The log's URLs once count of them are there (the stand-in runs in its own processes); then the stand-in
+        // prints again instead of logging.
+        public static string[] OpenedUrls(string log, int count)
+        {
+            for (int i = 0; i < 50 && (!File.Exists(log) || File.ReadAllLines(log).Length < count); i++)
+                TestUtil.Pump();
+            Environment.SetEnvironmentVariable("XDG_OPEN_LOG", null);
+            return File.ReadAllLines(log);
+        }
+
         public static TextBox Box(Form f, string name)
         {
             return TestUtil.Get<TextBox>(f, name);
