@@ -52,9 +52,8 @@ namespace update
             try
             {
                 // Only top-level files are listed, so subfolders of the update folder are never
-                // moved. A missing folder throws DirectoryNotFoundException, which is an
-                // IOException and gets the "still running" message.
-                string[] curRecord = Directory.GetFiles(desFolder + @"\autoupdate\", "*.*");
+                // moved. A missing folder gives the "no update files" message, like an empty one.
+                string[] curRecord = Directory.Exists(desFolder + @"\autoupdate\") ? Directory.GetFiles(desFolder + @"\autoupdate\", "*.*") : null;
                 if (curRecord == null || curRecord.Length == 0)
                 {
                     MessageBox.Show( "错误：没有找到可供更新的文件");

@@ -145,7 +145,7 @@ namespace miniAlert
                 }
                 if (!Form1.g_adAuthendicated)
                 {
-                    u = Form1.g_mailServerName + "/names.nsf?Login&UserName=" + Form1.g_userName + "&Password=" + Uri.EscapeDataString(Form1.getUserPassword()) + "&RedirectTo=" + HttpUtility.UrlEncode(url);
+                    u = Form1.getLoginUrl(Form1.g_mailServerName, url);
                 }
                 else
                 {
@@ -156,7 +156,7 @@ namespace miniAlert
             {
                 if (!Form1.g_adAuthendicated)
                 {
-                    u = Form1.g_serverName + "/names.nsf?Login&UserName=" + Form1.g_userName + "&Password=" + Uri.EscapeDataString(Form1.getUserPassword()) + "&RedirectTo=" + url;
+                    u = Form1.getLoginUrl(Form1.g_serverName, url);
                 }
                 else
                 {

@@ -47,6 +47,7 @@ namespace miniAlert
                     }
 					tabControl1.Visible = false;
 					label_noconnect.Visible = true;
+					alertForm.Dispose();
 					return;
 				}
                 else
@@ -81,6 +82,7 @@ namespace miniAlert
 
                 if (!http.DownloadFile(sURL,sLocal ,"邮件",g_userName,getUserPassword(),null,fSilent))
                 {
+                    alertForm.Dispose();
                     return;
                 }
 
@@ -119,6 +121,7 @@ namespace miniAlert
 					sLocal = g_mainPath + "\\" + g_userName + "\\temp-tongzhi.txt";
                     if (!http.DownloadFile(sURL, sLocal, "通知公告", g_userName, getUserPassword(), null, fSilent))
 					{
+						alertForm.Dispose();
 						return;
 					}
 					ProcessTongzhi(alertForm, sLocal, ref i, ref iNewTongzhiCount);
@@ -175,7 +178,7 @@ namespace miniAlert
 				//移动到屏幕右下角
                 Screen[] screens = Screen.AllScreens;
 				Screen scr = screens[0];
-				alertForm.Location = new System.Drawing.Point(scr.WorkingArea.Width - alertForm.Width - 4, scr.WorkingArea.Height - alertForm.Height - 4);
+				alertForm.Location = new System.Drawing.Point(scr.WorkingArea.Right - alertForm.Width - 4, scr.WorkingArea.Bottom - alertForm.Height - 4);
 				alertForm.TopMost = true;
 			}
 			else
@@ -183,6 +186,8 @@ namespace miniAlert
 				alertForm.Dispose();
 			}
 
+
+			g_fListed = true;
 
 			//看看日程有没有变化
 			if (g_functions.IndexOf("schedule") != -1)
@@ -289,7 +294,7 @@ namespace miniAlert
 
 						//对比新旧待办事宜，若为新待办则
 						//加入提示
-						if (oldOATodo.Length > 0)
+						if (g_fListed)
 						{
 							if ((arrayGetIndex(oldOATodo, sFields[6]) == -1)
 							   || (arrayGetIndex(oldOATodo, sFields[6]) != -1 && arrayGetIndex(oldOATodoDocID, sFields[0]) == -1))
@@ -384,6 +389,7 @@ namespace miniAlert
 				listView_tongzhi.Items.Clear();
 				listView1.Items.Clear();
 				listView2.Items.Clear();
+				g_fListed = false;
 				refresh(false);
 
 				toolStripStatusLabel1.Text = "";
@@ -451,7 +457,7 @@ namespace miniAlert
 					String u = g_serverName + lvItem.SubItems[6].Text;
 					if (!g_adAuthendicated)
 					{
-						u = g_serverName + "/names.nsf?Login&UserName=" + g_userName + "&Password=" + Uri.EscapeDataString(getUserPassword()) + "&RedirectTo=" + lvItem.SubItems[6].Text;
+						u = getLoginUrl(g_serverName, lvItem.SubItems[6].Text);
 					}
 					else
 					{
@@ -492,7 +498,7 @@ namespace miniAlert
 
 					if (!g_adAuthendicated)
 					{
-						s = g_mailServerName + "/names.nsf?Login&UserName=" + g_userName + "&Password=" + Uri.EscapeDataString(getUserPassword()) + "&RedirectTo=" + HttpUtility.UrlEncode(s);
+						s = getLoginUrl(g_mailServerName, s);
 					}
 					else
 					{
@@ -617,7 +623,7 @@ namespace miniAlert
 			String u = g_serverName;
 			if (!g_adAuthendicated)
 			{
-				u = u + "/names.nsf?Login&UserName=" + g_userName + "&Password=" + Uri.EscapeDataString(getUserPassword()) + "&RedirectTo=/weboa/webpage.nsf";
+				u = getLoginUrl(u, "/weboa/webpage.nsf");
 			}
 			openUrl(u);
 		}
@@ -696,7 +702,7 @@ namespace miniAlert
 						lvItem.SubItems.Add(Subject);
 						lvItem.SubItems.Add(Unid);
 
-						if (oldOAMail.Length > 0)
+						if (g_fListed)
 						{
 							if ((arrayGetIndex(oldOAMail, Unid) == -1))
 							{
@@ -794,7 +800,7 @@ namespace miniAlert
 							}
 
 							//加入提示
-							if (oldOAMail.Length > 0 && sFields[0].CompareTo(oldOAMailDocID[i - 1]) > 0)
+							if (g_fListed && (i == 0 || sFields[0].CompareTo(oldOAMailDocID[i - 1]) > 0))
 							{
 								alertForm.addItem("mail", sFields[2], sFields[5], sFields[4], sFields[0], sFields[3], operation);
 								iNewMailCount++;
@@ -863,7 +869,7 @@ namespace miniAlert
 					if (sInputLine != "")
 					{
 						sArr = sInputLine.Split('§');
-						if (oldId.Length > 0)
+						if (g_fListed)
 						{
 							fFound = false;
 							for (i = 0; i < oldId.Length; i++)
@@ -938,7 +944,7 @@ namespace miniAlert
 					{
 						menu = (ToolStripMenuItem)CreateNewCommandMenu.Items.Add(topicList[i].Attributes[0].InnerText);
 
-						itemList = xmlDoc.SelectNodes("/menu/topic[@name='" + topicList[i].Attributes[0].InnerText + "']/item");
+						itemList = xmlDoc.SelectNodes("/menu/topic[@name=" + XPathLiteral(topicList[i].Attributes[0].InnerText) + "]/item");
 						for (int j = 0; j < itemList.Count; j++)
 						{
 							ss = itemList[j].InnerText;
@@ -959,7 +965,7 @@ namespace miniAlert
 
 						menu = (ToolStripMenuItem)createNew.DropDownItems.Add(topicList[i].Attributes[0].InnerText);
 
-						itemList = xmlDoc.SelectNodes("/menu/topic[@name='" + topicList[i].Attributes[0].InnerText + "']/item");
+						itemList = xmlDoc.SelectNodes("/menu/topic[@name=" + XPathLiteral(topicList[i].Attributes[0].InnerText) + "]/item");
 						for (int j = 0; j < itemList.Count; j++)
 						{
 							ss = itemList[j].InnerText;
@@ -1043,6 +1049,7 @@ namespace miniAlert
 					m_winQ.Quit();
 				}
 				SaveSetting();
+				File.Delete(Path.Combine(g_mainPath, "login.htm"));  //getLoginUrl 写的登录页面里有密码
 				notifyIcon1.Dispose();  //Mono 的 NotifyIcon 不随 components 释放，退出后才回收会出错
 			}
 		}

@@ -248,7 +248,7 @@ namespace miniAlert
                     return false;
                 }
 
-                if (this.checkBox_alertPopup.Checked == false && this.checkBox_alertSMS.Checked == false)
+                if (this.checkBox_needAlert.Checked && this.checkBox_alertPopup.Checked == false && this.checkBox_alertSMS.Checked == false)
                 {
                     MessageBox.Show("您选择要进行提醒，但是没有选择一种提醒方式。请至少选择弹出窗口或者短信方式。", "提示", System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Hand);
                     this.checkBox_alertPopup.Focus();
@@ -271,7 +271,7 @@ namespace miniAlert
             tempStr = this.textBox_relatePerson.Text;
             // The related-person text is cut to 188 characters.
             tempStr = tempStr.Length > 188 ? tempStr.Substring(0, 188) : tempStr;
-            strRelatePersonEncode = tempStr;
+            strRelatePersonEncode = HttpUtility.UrlEncode(tempStr);
             
 
             strLink = g_serverName + "/weboa/common/schedule.nsf/createNewTask?OpenAgent&Content=" + strHtmlContentEncode;
@@ -303,7 +303,7 @@ namespace miniAlert
                 {
                     strType = this.textBox_calendarType2.Text;
                 }
-                strLink += "&Type=" + strType;
+                strLink += "&Type=" + HttpUtility.UrlEncode(strType);
 
                 if (checkBox_needAlert.Checked)
                 {
@@ -463,11 +463,7 @@ namespace miniAlert
                     }
                     if (webBrowser1.Url == null)
                     {
-                        string sLoginData = "UserName=" + HttpUtility.UrlEncode(g_userName) +
-                            "&Password=" + HttpUtility.UrlEncode(getUserPassword()) +
-                            "&RedirectTo=" + HttpUtility.UrlEncode(g_mailFileName + "/RedirectToNetdisk?ReadForm");
-                        this.webBrowser1.Navigate(new System.Uri(g_serverName + "/names.nsf?Login"), null,
-                            Encoding.UTF8.GetBytes(sLoginData), "Content-Type: application/x-www-form-urlencoded\r\n");
+                        this.webBrowserLogin(g_mailFileName + "/RedirectToNetdisk?ReadForm");
                     }
                 }
             }
@@ -649,7 +645,7 @@ namespace miniAlert
         {
             // The month is refetched only when the selection moves to another month.
             // g_currentDateTime holds the previously selected date.
-            if (this.g_currentDateTime.Month != this.monthCalendar1.SelectionStart.Month)
+            if (this.g_currentDateTime.Month != this.monthCalendar1.SelectionStart.Month || this.g_currentDateTime.Year != this.monthCalendar1.SelectionStart.Year)
             {
                 this.InitSchedule(String.Format("{0:yyyy-MM}", this.monthCalendar1.SelectionStart));
             }
@@ -772,6 +768,24 @@ namespace miniAlert
             {
                 this.menu_deleteAppointment_Click(null, null);
             }
+        }
+
+        /// <summary>
+        /// 登录后转到 sRedirectTo：返回一个本地页面的网址，页面以 POST 方式提交用户名和密码，
+        /// 密码不出现在网址里。退出程序时删除这个页面。
+        /// </summary>
+        public static string getLoginUrl(string sServer, string sRedirectTo)
+        {
+            //程序所在的目录（即 g_mainPath，Form1_Load 在第一次 loginHome 之后才设置它）
+            string sFileName = Path.Combine(Path.GetDirectoryName(System.Reflection.Assembly.GetExecutingAssembly().Location), "login.htm");
+            File.WriteAllText(sFileName, "<!-- saved from url=(0014)about:internet -->\r\n"
+                + "<html><head><meta http-equiv=\"Content-Type\" content=\"text/html; charset=utf-8\"></head>\r\n"
+                + "<body onload=\"document.forms[0].submit()\"><form method=\"post\" action=\"" + HttpUtility.HtmlAttributeEncode(sServer + "/names.nsf?Login") + "\">\r\n"
+                + "<input type=\"hidden\" name=\"UserName\" value=\"" + HttpUtility.HtmlAttributeEncode(g_userName) + "\">\r\n"
+                + "<input type=\"hidden\" name=\"Password\" value=\"" + HttpUtility.HtmlAttributeEncode(getUserPassword()) + "\">\r\n"
+                + "<input type=\"hidden\" name=\"RedirectTo\" value=\"" + HttpUtility.HtmlAttributeEncode(sRedirectTo) + "\">\r\n"
+                + "</form></body></html>", new UTF8Encoding(false));
+            return new Uri(sFileName).AbsoluteUri;
         }
 
 
@@ -1198,7 +1212,7 @@ namespace miniAlert
             string sresult = "";
             for (i = 0; i < arrbyte.Length; i++)
             {
-                sresult += "%25"+String.Format("{0:x}", arrbyte[i]);
+                sresult += "%25"+String.Format("{0:x2}", arrbyte[i]);
             }
             return sresult.ToUpper();
         }

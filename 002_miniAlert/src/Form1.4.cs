@@ -22,10 +22,8 @@ namespace miniAlert
 			cn=EncodeURI(cn);	//经过这样处理之后，网站就不会出错
 			if(!g_adAuthendicated)
 			{
-				url=g_serverName+"/names.nsf?Login&UserName="+g_userName
-						+"&Password="+Uri.EscapeDataString(getUserPassword())
-						+"&RedirectTo=/oanames.nsf/($VIMPeopleByLastName)/"+cn
-						+"?OpenDocument";
+				url=getLoginUrl(g_serverName,"/oanames.nsf/($VIMPeopleByLastName)/"+cn
+						+"?OpenDocument");
 			}		
 			else
 			{
@@ -139,7 +137,7 @@ namespace miniAlert
 			int i=0;
 			int n=0;
 
-			if(contextMenu_reply.SourceControl.Name=="listView1")
+			if(contextMenu_reply.SourceControl.Name=="listView1" && listView1.SelectedIndices.Count>0)
 			{
 				n=listView1.SelectedIndices[0];
 				url=listView1.Items[n].SubItems[6].Text;
@@ -151,7 +149,7 @@ namespace miniAlert
 				replyForm.ShowDialog();
 				replyForm.Dispose();
 			}
-			if(contextMenu_reply.SourceControl.Name=="listView2")
+			if(contextMenu_reply.SourceControl.Name=="listView2" && listView2.SelectedIndices.Count>0)
 			{
 				n=listView2.SelectedIndices[0];
 				url=listView2.Items[n].SubItems[3].Text;		//因为回复点评时需要用到该文档的UNID，因此需要写在list中先不在这里显示
@@ -278,9 +276,7 @@ namespace miniAlert
 		private void button_refreshMyFile_Click(object sender,System.EventArgs e)
 		{
 			string url=g_mailFileName+"/RedirectToNetdisk?ReadForm";
-			webBrowser1.Url=new Uri(g_serverName+"/names.nsf?Login&UserName="+g_userName
-						+"&Password="+Uri.EscapeDataString(getUserPassword())
-						+"&RedirectTo="+url);		
+			webBrowserLogin(url);
 		}
 
 		private void comboBox_uploadFileType_SelectedIndexChanged(object sender,System.EventArgs e)
@@ -290,7 +286,7 @@ namespace miniAlert
 			
 			if(category=="") return;
 			if(comboBox_uploadFileType.SelectedIndex!=0)
-				url=g_mailFileName+"/viewByCategory?OpenView&RestrictToCategory="+category;
+				url=g_mailFileName+"/viewByCategory?OpenView&RestrictToCategory="+HttpUtility.UrlEncode(category);
 			else
 				url=g_mailFileName+"/viewByCategory?OpenView&RestrictToCategory=-1";
 
@@ -304,9 +300,17 @@ namespace miniAlert
 		{
 			string url=g_mailFileName+"/RedirectToMyCategory?ReadForm";
             toolStripStatusLabel1.Text = "正在打开，请稍候......";
-			webBrowser1.Url=new Uri( g_serverName+"/names.nsf?Login&UserName="+g_userName
-						+"&Password="+Uri.EscapeDataString(getUserPassword())
-						+"&RedirectTo="+url);		
+			webBrowserLogin(url);
+		}
+
+		//网络硬盘的页面：以 POST 方式登录后转到 url，密码不放在网址里
+		private void webBrowserLogin(string url)
+		{
+			string sLoginData = "UserName=" + HttpUtility.UrlEncode(g_userName) +
+				"&Password=" + HttpUtility.UrlEncode(getUserPassword()) +
+				"&RedirectTo=" + HttpUtility.UrlEncode(url);
+			this.webBrowser1.Navigate(new System.Uri(g_serverName + "/names.nsf?Login"), null,
+				System.Text.Encoding.UTF8.GetBytes(sLoginData), "Content-Type: application/x-www-form-urlencoded\r\n");
 		}
 
 		private void webBrowser1_Navigating(object sender,System.Windows.Forms.WebBrowserNavigatingEventArgs e)
@@ -335,7 +339,7 @@ namespace miniAlert
 				textBox_uploadFileSearch.Focus();	
 				return;
 			}
-			sUrl=g_serverName+g_mailFileName+"/($NetdiskSearchView)?SearchView&Query="+s;
+			sUrl=g_serverName+g_mailFileName+"/($NetdiskSearchView)?SearchView&Query="+HttpUtility.UrlEncode(s);
 			sUrl+="&SearchMax=250";
 			webBrowser1.Url=new Uri(sUrl);
 		}

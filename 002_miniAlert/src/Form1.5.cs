@@ -44,6 +44,8 @@ namespace miniAlert
 
 			int selectedindex=0;
 
+			if(listView2.SelectedIndices.Count <= 0)	//菜单打开之后列表刷新了，选中的项目已经没有了
+				return;
 			selectedindex = listView2.SelectedIndices[0];
 			strBoardNumber = listView2.Items[selectedindex].SubItems[2].Text;
 			strMemo = listView2.Items[selectedindex].SubItems[1].Text;
@@ -111,7 +113,7 @@ namespace miniAlert
 				{
 					lvi = lv.Items[ selectedindex ];
 					if(!g_adAuthendicated)
-                        str_URL = g_serverName + "/names.nsf?Login&UserName=" + g_userName + "&Password=" + System.Uri.EscapeDataString(getUserPassword()) + "&RedirectTo=" + lvi.Name;
+                        str_URL = getLoginUrl(g_serverName, lvi.Name);
 					else
                         str_URL = g_serverName + lvi.Name;
 					openUrl(str_URL);
@@ -138,7 +140,7 @@ namespace miniAlert
 
          //新版本升级是通过update.exe自动下载
          //需提示用户升级到新版本
-         if (arr[0].CompareTo(getVersion()) > 0)
+         if (IsNewerVersion(arr[0]))
          {
             if (commonTools.confirm("发现新版本的小秘书：" + arr[0] + "，是否现在更新？"))
             {
@@ -197,7 +199,7 @@ namespace miniAlert
 				return;
 			}
 
-            if (arr[0].CompareTo(getVersion()) > 0)
+            if (IsNewerVersion(arr[0]))
             {
                try
                {
@@ -258,6 +260,13 @@ namespace miniAlert
          FileVersionInfo fvi = FileVersionInfo.GetVersionInfo(Application.ExecutablePath);
          return fvi.FileVersion;
         }
+
+      //服务器上的版本号是否比本程序新：按数字逐段比较（1.10 比 1.9 新），不是版本号的不算
+      bool IsNewerVersion(string sVersion)
+      {
+         Version v;
+         return Version.TryParse(sVersion, out v) && v > new Version(getVersion());
+      }
         #endregion
 
 		private void menu_checkUpdate_Click(object sender, System.EventArgs e)
@@ -515,12 +524,15 @@ namespace miniAlert
 
                this.tabPage_online.Text = "在线用户(" + this.listView_adOnline.Items.Count.ToString() + ")";
                UpdateOnlineUserDisplay(listView_adOnline);
-               listView_adOnline.EndUpdate();
             }
          }
          catch (System.Exception err)
          {
             _ = err.Message;
+         }
+         finally
+         {
+            listView_adOnline.EndUpdate();
          }
 
       }

@@ -72,6 +72,7 @@ namespace miniAlert
         public bool ScheduleInitialized;
         public StreamWriter g_sw;
         public bool g_Updating;
+        public bool g_fListed;     //列表已经取过一次：之后出现的项目都算新的，即使原来的列表是空的
         public XmlDocument g_addressXmlDoc;
         public Sunisoft.IrisSkin.SkinEngine skinEngine;
         public static WinQ m_winQ;
@@ -719,7 +720,7 @@ namespace miniAlert
             }
             else
             {
-                openUrl(g_serverName + "/names.nsf?Login&UserName=" + g_userName + "&Password=" + Uri.EscapeDataString(getUserPassword()) + "&RedirectTo=" + url);
+                openUrl(getLoginUrl(g_serverName, HttpUtility.UrlDecode(url)));
             }
         }
 
@@ -734,7 +735,7 @@ namespace miniAlert
                 }
                 else
                 {
-                    openUrl(g_serverName + "/names.nsf?Login&UserName=" + g_userName + "&Password=" + Uri.EscapeDataString(getUserPassword()) + "&RedirectTo=" + HttpUtility.UrlEncode(url));
+                    openUrl(getLoginUrl(g_serverName, url));
                 }
             }
             else

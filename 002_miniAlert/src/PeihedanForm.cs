@@ -226,6 +226,11 @@ namespace miniAlert
                 // upload begins.
                 for (i = 0; i < fullnames.Length; i++)
                 {
+                    if (!File.Exists(fullnames[i]))
+                    {
+                        commonTools.msgbox("无法访问要上传的附件： " + fullnames[i] + " ，操作取消。", "", "");
+                        return false;
+                    }
                     FileInfo objFile = new FileInfo(fullnames[i]);
                     iFileSize += objFile.Length;
                 }
@@ -369,7 +374,7 @@ namespace miniAlert
 
             #region 关键词末尾有#的，[指定下一处理人为部门领导角色的]，去掉末尾的#
             // A trailing "#" is dropped before Members is matched against the keywords below.
-            if (Members.Substring(Members.Length - 1) == "#")
+            if (Members.EndsWith("#"))
             {
                 Members = Members.Substring(0, Members.Length - 1);
             }

@@ -211,9 +211,9 @@ namespace miniAlert
                     informtype += ",sms";
                 }
             }
-            // Field values are concatenated as they are, with no URL encoding. Any '&' or '=' in
-            // the title or names changes the form fields the server receives.
-            _data = "Title=" + textBox_appointmentTitle.Text
+            // The typed values are URL-encoded in the same encoding as the body (HTTPPost sends
+            // it in the system default), so '&', '=' or '%' in them stay part of the value.
+            _data = "Title=" + System.Web.HttpUtility.UrlEncode(textBox_appointmentTitle.Text, System.Text.Encoding.Default)
                     + "&Planner=" + Form1.g_userName2
                     + "&AppointmentKey=" + apptype
                     + "&CurDate="+ curDate;
@@ -232,7 +232,7 @@ namespace miniAlert
             }
             if (textBox_relatePerson.Text.Trim()!="")
             {
-                _data += "&RelatedPerson="+textBox_relatePerson.Text;
+                _data += "&RelatedPerson="+System.Web.HttpUtility.UrlEncode(textBox_relatePerson.Text, System.Text.Encoding.Default);
             }
             string strOut = xHttp.HTTPPost(url, _data, Form1.g_userName, Form1.getUserPassword());
             // "FAIL" re-enables the buttons and returns false, which keeps the dialog open. Any

@@ -509,7 +509,7 @@ namespace miniAlert
                 Form1.g_userName2 = arrListStr[0];
                 
                 //格式完整的邮件数据库路径
-                if (arrListStr[2][0] != '/')
+                if (!arrListStr[2].StartsWith("/"))
                 {
                     Form1.g_mailFileName = "/" + arrListStr[2];
                 }

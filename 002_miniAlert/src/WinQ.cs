@@ -103,7 +103,10 @@ namespace miniAlert
 
 			if (e.UserState == WinQState.Offline)
 			{
-				m_winQUsers.Clear();
+				lock (Form1.onlineUserLock)
+				{
+					m_winQUsers.Clear();
+				}
 			}
 			if (handler != null)
 			{
@@ -138,6 +141,7 @@ namespace miniAlert
 		}
 		public AutoResetEvent waitEvent = new AutoResetEvent(false);
 		private byte[] buffWinQ = new byte[4096];
+		private Decoder m_decoder = Encoding.Default.GetDecoder();   //多字节字符跨两次接收时，前半部分留到下一次
 		private bool KeepAlive = true;
 		private Form1 parentForm;
 		private string m_sUserState = "";
@@ -236,7 +240,7 @@ namespace miniAlert
 				IPAddress ip = Dns.GetHostAddresses(serverName)[0];
 				IPEndPoint ep = new IPEndPoint(ip, iPort);
 
-				c = new Socket(AddressFamily.InterNetwork, SocketType.Stream, ProtocolType.Tcp);
+				c = new Socket(ip.AddressFamily, SocketType.Stream, ProtocolType.Tcp);
 				c.ReceiveTimeout = 15000;
 				c.Connect(ep);
 				byte[] w = Encoding.Default.GetBytes("[login:" + userName + "]" + Form1.g_password + WinQ.EndChar);
@@ -252,6 +256,7 @@ namespace miniAlert
 
 				if (sText != "[server:login]ok")
 				{
+					c.Close();
 					KeepAlive = false;
 					fWinQLogon = false;
 					m_sUserState = WinQState.Offline;
@@ -276,6 +281,8 @@ namespace miniAlert
 			catch (Exception ex)
 			{
 				string ss = ex.Message;
+				if (c != null)
+					c.Close();
 				KeepAlive = false;
 				fWinQLogon = false;
 				m_sUserState = WinQState.Offline;
@@ -329,7 +336,10 @@ namespace miniAlert
 					{
 						sReceiveData = e.Message;
 					}
-					m_winQUsers.Clear();
+					lock (Form1.onlineUserLock)
+					{
+						m_winQUsers.Clear();
+					}
 					KeepAlive = false;
 					fWinQLogon = false;
 					m_sUserState = WinQState.Offline;
@@ -338,7 +348,9 @@ namespace miniAlert
 					return;
 				}
 
-				sValue = Encoding.Default.GetString(buffWinQ, 0, k);
+				char[] chars = new char[m_decoder.GetCharCount(buffWinQ, 0, k)];
+				m_decoder.GetChars(buffWinQ, 0, k, chars, 0);
+				sValue = new string(chars);
 				pos = sValue.LastIndexOf(WinQ.EndChar);
 				if (pos == -1)
 				{
@@ -743,7 +755,7 @@ namespace miniAlert
 					}
 
 					debugLog = new StreamWriter(sLogDebugFile, true, Encoding.Default);
-					debugLog.Write(string.Format("{0:yyyy-MM-dd HH:mm:ss}\t{1}\r\n", DateTime.Now.ToString(), s));
+					debugLog.Write(string.Format("{0:yyyy-MM-dd HH:mm:ss}\t{1}\r\n", DateTime.Now, s));
 				}
 				catch (Exception ex)
 				{

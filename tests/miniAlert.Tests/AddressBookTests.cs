@@ -116,13 +116,13 @@ namespace miniAlert.Tests
             {
                 Form1.g_adAuthendicated = false;
                 TestUtil.Call(f, "menu_viewPersonDetail_Click", f, EventArgs.Empty);
+                Assert.Equal("http://oa.test/names.nsf?Login&UserName=zhangsan&Password=&RedirectTo=" + page, Ui.LoginPage());
                 Form1.g_adAuthendicated = true;
                 TestUtil.Call(f, "menu_viewPersonDetail_Click", f, EventArgs.Empty);
                 Form1.g_adAuthendicated = false;
                 Assert.Empty(boxes.Texts);
             }
-            Assert.Equal(new[] { "http://oa.test/names.nsf?Login&UserName=zhangsan&Password=&RedirectTo=" + page, "http://oa.test" + page },
-                Ui.OpenedUrls(log, 2).OrderBy(x => x));
+            Assert.Equal(new[] { Ui.LoginPageUrl, "http://oa.test" + page }, Ui.OpenedUrls(log, 2));
             f.Dispose();
         }
 

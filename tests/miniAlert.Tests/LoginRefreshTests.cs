@@ -19,7 +19,7 @@ namespace miniAlert.Tests
             Assert.True(TestUtil.Login(server.BaseUrl, "zhangsan", "123456", boxes) == DialogResult.OK, boxes.All);
             Form1 f = new Form1();
             f.Show();
-            for (int i = 0; i < 100 && TestUtil.Get<ListView>(f, "listView1").Items.Count == 0; i++)
+            for (int i = 0; i < 100 && TestUtil.Get<TabPage>(f, "tabPage_todo").Text == "待办事宜"; i++)
                 TestUtil.Pump();
             return f;
         }
@@ -236,6 +236,10 @@ namespace miniAlert.Tests
         public void J3_ANewTodoOnTheServerPopsTheAlertAtTheNextRefreshAndOpensFromIt()
         {
             OAServer.OAServer server = TestUtil.StartServer();
+            // zhangsan has no to-do at first: the one that comes is new all the same.
+            XDocument todos = XDocument.Load(Path.Combine(server.DataDir, "todos.xml"));
+            todos.Root.Elements().Where(e => Is(e, "user")).Remove();
+            todos.Save(Path.Combine(server.DataDir, "todos.xml"));
             string log = Ui.BrowserLog();
             using (Boxes boxes = new Boxes())
             {
@@ -251,12 +255,12 @@ namespace miniAlert.Tests
                     .SelectMany(p => p.Controls.OfType<LinkLabel>()).ToArray();
                 Assert.Equal(new[] { "新到的测试待办" }, links.Select(l => l.Text));
                 System.Drawing.Rectangle screen = Screen.PrimaryScreen.WorkingArea;
-                Assert.Equal(screen.Width - alert.Width - 4, alert.Left);
+                Assert.Equal(screen.Right - alert.Width - 4, alert.Left);
 
                 TestUtil.Call(alert, "link_title_LinkClicked", links[0], null);
                 TestUtil.Pump();
-                Assert.Equal(new[] { LoginRedirect(server) + "/weboa/webpage.nsf",
-                    LoginRedirect(server) + "/weboa/common/todo.nsf/0/" + unid + "?OpenDocument" }, Ui.OpenedUrls(log, 2));
+                Assert.Equal(LoginRedirect(server) + "/weboa/common/todo.nsf/0/" + unid + "?OpenDocument", Ui.LoginPage());
+                Assert.Equal(new[] { Ui.LoginPageUrl, Ui.LoginPageUrl }, Ui.OpenedUrls(log, 2));
                 alert.Dispose();
                 Close(f, server);
             }
@@ -274,20 +278,17 @@ namespace miniAlert.Tests
                 ListView mail = TestUtil.Get<ListView>(f, "listView2");
                 ListView notice = TestUtil.Get<ListView>(f, "listView_tongzhi");
                 ListViewItem bbs = mail.Items.Cast<ListViewItem>().First(i => i.SubItems[3].Text.Contains("|"));
-                Open(f, "tabPage_todo", todo, todo.Items[0], "listView1_ItemActivate");
-                Open(f, "tabPage_mail", mail, bbs, "listView2_ItemActivate");
-                Open(f, "tabPage_tongzhi", notice, notice.Items[0], "listView_tongzhi_ItemActivate");
-                TestUtil.Pump();
-
                 string login = LoginRedirect(server);
-                string[] expected =
-                {
-                    login + "/weboa/webpage.nsf",
-                    login + todo.Items[0].SubItems[6].Text,
-                    login + System.Web.HttpUtility.UrlEncode(bbs.SubItems[3].Text.Split('|')[0]),
-                    login + notice.Items[0].Name,
-                };
-                Assert.Equal(expected, Ui.OpenedUrls(log, expected.Length));
+                // Each goes to the browser as the log-in page, which posts the password instead of putting it in the address.
+                Assert.Equal(login + "/weboa/webpage.nsf", Ui.LoginPage());
+                Open(f, "tabPage_todo", todo, todo.Items[0], "listView1_ItemActivate");
+                Assert.Equal(login + todo.Items[0].SubItems[6].Text, Ui.LoginPage());
+                Open(f, "tabPage_mail", mail, bbs, "listView2_ItemActivate");
+                Assert.Equal(login + bbs.SubItems[3].Text.Split('|')[0], Ui.LoginPage());
+                Open(f, "tabPage_tongzhi", notice, notice.Items[0], "listView_tongzhi_ItemActivate");
+                Assert.Equal(login + notice.Items[0].Name, Ui.LoginPage());
+                TestUtil.Pump();
+                Assert.Equal(Enumerable.Repeat(Ui.LoginPageUrl, 4), Ui.OpenedUrls(log, 4));
                 Close(f, server);
             }
         }

@@ -144,10 +144,9 @@ namespace miniAlert.Tests
                 TestUtil.Call(f, "button_setCategory_Click", null, EventArgs.Empty);
                 TestUtil.Get<ComboBox>(f, "comboBox_uploadFileType").SelectedIndex = 1;
             }
-            string login = "/names.nsf?Login&UserName=zhangsan&Password=123456&RedirectTo=/mail/zhangsan.nsf/";
+            // The log-ins post their fields (the browser stand-in is given the address alone), none carries the password.
             Assert.Equal(new[] { "/mail/zhangsan.nsf/($NetdiskSearchView)?SearchView&Query=计划&SearchMax=250",
-                "/mail/zhangsan.nsf/viewByCategory?OpenView&RestrictToCategory=工作文档", "/names.nsf?Login",
-                login + "RedirectToMyCategory?ReadForm", login + "RedirectToNetdisk?ReadForm" },
+                "/mail/zhangsan.nsf/viewByCategory?OpenView&RestrictToCategory=工作文档", "/names.nsf?Login", "/names.nsf?Login", "/names.nsf?Login" },
                 Ui.OpenedUrls(log, 5).Select(u => Uri.UnescapeDataString(u).Replace(server.BaseUrl, "")).OrderBy(u => u, StringComparer.Ordinal));
             f.Dispose();
             server.Stop();
@@ -171,6 +170,8 @@ namespace miniAlert.Tests
                 Assert.False(http.WriteTempPostData(null, null, new[] { file, file + ".gone" }, "%%File.1"));
                 Assert.Contains("无法访问要上传的附件： " + file + ".gone", boxes.All);
             }
+            // The refusal left the temp file closed, so the next upload writes it.
+            Assert.True(http.WriteTempPostData(new[] { "Title" }, new[] { "标题" }, null, "%%File.1"));
         }
 
         // J13 runs with the program folder moved to a fresh one whose update.exe only leaves a mark, and with a shown

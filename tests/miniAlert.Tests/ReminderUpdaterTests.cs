@@ -166,7 +166,7 @@ namespace miniAlert.Tests
 
             Directory.Delete(Path.Combine(dir, "autoupdate"));
             texts = RunUpdater(dir, true);
-            Assert.True(texts.Count == 1 && texts[0].StartsWith("更新文件的时候遇到错误"), string.Join("\n", texts));
+            Assert.Equal(new[] { "错误：没有找到可供更新的文件" }, texts);
             Assert.False(Started(dir, 20), "miniAlert.exe was started");
         }
     }

@@ -49,8 +49,8 @@ namespace miniAlert.Tests
             return f;
         }
 
-        // A right-click on the row of list for which pick holds, then the item menu of contextMenu_reply.
-        static void Reply(Form1 f, string list, Func<ListViewItem, bool> pick, string menu)
+        // A right-click on the row of list for which pick holds, then (after meanwhile) the item menu of contextMenu_reply.
+        static void Reply(Form1 f, string list, Func<ListViewItem, bool> pick, string menu, Action meanwhile = null)
         {
             ListView lv = TestUtil.Get<ListView>(f, list);
             lv.SelectedItems.Clear();
@@ -61,6 +61,7 @@ namespace miniAlert.Tests
             ToolStripMenuItem item = TestUtil.Get<ToolStripMenuItem>(f, menu);
             Assert.True(item.Enabled, menu);
             cm.Close();
+            meanwhile?.Invoke();
             item.PerformClick();
             TestUtil.Pump();
         }
@@ -132,6 +133,8 @@ namespace miniAlert.Tests
                 bool opened = false;
                 Timer t = When<ReplyBBSForm>(x => true, d => { opened = true; d.Close(); });
                 Reply(f, "listView2", x => x.SubItems[2].Text == "【论坛】旧版论坛的主题", "menu_replyTopic");
+                // The list is refreshed while the menu is open, so no row is selected at the click.
+                Reply(f, "listView2", x => x.Name == "[operation:bbs]", "menu_replyTopic", () => TestUtil.Call(f, "refresh", false));
                 t.Dispose();
                 Assert.False(opened);
                 When<ReplyBBSForm>(x => true, d =>
@@ -231,14 +234,22 @@ namespace miniAlert.Tests
             using (Boxes boxes = new Boxes())
             {
                 Login(server, boxes);
+                string flows = Path.Combine(server.DataDir, "flows.xml");
+                File.WriteAllText(flows, File.ReadAllText(flows).Replace("</flow>\n</flows>", "<next name=\"归档\" members=\"\" multi=\"N\" /></flow>\n</flows>"));
                 PeihedanForm d = Draft("/weboa/flow/qingjia.nsf/Qingjia?OpenForm", "请假");
                 Assert.Equal("请假申请", d.g_sFlowName);
                 ComboBox step = TestUtil.Get<ComboBox>(d, "comboBox_nextNode");
-                Assert.Equal(new[] { "部门经理审批", "部门备案" }, step.Items.Cast<string>().ToArray());
+                Assert.Equal(new[] { "部门经理审批", "部门备案", "归档" }, step.Items.Cast<string>().ToArray());
                 Assert.Equal("张三#李四", d.Members);
                 Assert.False(d.AllowMulti);
                 step.SelectedIndex = 1;
                 Assert.Equal("SELECT_DEPARTMENT", d.Members);
+                // A step without recipients: the button opens the (empty) list picker.
+                step.SelectedIndex = 2;
+                bool picked = false;
+                When<ListSelectForm>(x => true, l => { picked = true; Click(l, "button_cancel"); });
+                Click(d, "button_selectPerson");
+                Assert.True(picked);
                 Assert.Equal("%%File.1", TestUtil.Get<string>(d, "sBodyField"));
                 d.Dispose();
                 Assert.Empty(boxes.Texts);

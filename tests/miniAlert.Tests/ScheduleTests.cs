@@ -98,7 +98,7 @@ namespace miniAlert.Tests
             ListView list = ShowDay(f, day);
             Get<CheckBox>(f, "checkBox_moreOption").Checked = true;
             Get<RadioButton>(f, "radio_typeMeeting").Checked = true;
-            Get<TextBox>(f, "textBox_relatePerson").Text = "王五,李四";
+            Get<TextBox>(f, "textBox_relatePerson").Text = "王五,R&D 小组";
             Get<CheckBox>(f, "checkBox_needStartTime").Checked = true;
             foreach (string name in new[] { "StartTime", "EndTime" })
             {
@@ -130,7 +130,7 @@ namespace miniAlert.Tests
             Assert.Equal(4, list.Items.Cast<ListViewItem>().First(i => i.Text == "部门例会").ImageIndex);
             XElement[] made = Entries(server).Where(e => e.Value == "部门例会").ToArray();
             Assert.StartsWith("每周|1|2|4|6|", (string)made[0].Attribute("periodic"));
-            Assert.Equal(new[] { "会议", "王五,李四", "09:00", "10:00", "sms,popup|10|minute" },
+            Assert.Equal(new[] { "会议", "王五,R&D 小组", "09:00", "10:00", "sms,popup|10|minute" },
                 new[] { "type", "related", "start", "end", "alert" }.Select(x => (string)made[0].Attribute(x)));
 
             bool[] shown = null;
@@ -236,7 +236,7 @@ namespace miniAlert.Tests
                 {
                     loaded = new[] { "textBox_appointmentTitle", "textBox_relatePerson", "StartTime", "EndTime", "radio_typeMeeting" }
                         .Select(c => c.StartsWith("radio") ? TestUtil.Get<RadioButton>(d, c).Checked.ToString() : TestUtil.Get<Control>(d, c).Text).ToArray();
-                    TestUtil.Get<TextBox>(d, "textBox_appointmentTitle").Text = "技术部周会（改到下午）";
+                    TestUtil.Get<TextBox>(d, "textBox_appointmentTitle").Text = "技术部周会&分享（改到下午）";
                     TestUtil.Get<RadioButton>(d, "radio_typeMemo").Checked = true;
                     TestUtil.Call(d, "button_ok_Click", d, EventArgs.Empty);
                 }))
@@ -244,8 +244,8 @@ namespace miniAlert.Tests
                 Assert.Equal(new[] { "更新成功！" }, boxes.Texts);
             }
             Assert.Equal(new[] { "技术部周会", "王五", "09:30", "10:30", "True" }, loaded);
-            Assert.Contains("技术部周会（改到下午）", Texts(list));
-            XElement e = Entries(server).Single(x => x.Value == "技术部周会（改到下午）");
+            Assert.Contains("技术部周会&分享（改到下午）", Texts(list));
+            XElement e = Entries(server).Single(x => x.Value == "技术部周会&分享（改到下午）");
             Assert.Equal("备忘", (string)e.Attribute("type"));
             Assert.Equal("09:30", (string)e.Attribute("start"));
             f.Dispose();

@@ -174,6 +174,23 @@ namespace miniAlert.Tests
             return File.ReadAllLines(log);
         }
 
+        // The log-in page that Form1.getLoginUrl wrote last, whose form the browser posts: its action and fields
+        // as one address, "<server>/names.nsf?Login&UserName=..&Password=..&RedirectTo=<page>".
+        public static string LoginPage()
+        {
+            string page = File.ReadAllText(Path.Combine(TestUtil.MainPath, "login.htm"));
+            Assert.Contains("<form method=\"post\"", page);
+            return string.Join("&", System.Text.RegularExpressions.Regex.Matches(page, "(?:action|name)=\"([^\"]*)\"(?: value=\"([^\"]*)\")?")
+                .Cast<System.Text.RegularExpressions.Match>()
+                .Select(m => System.Web.HttpUtility.HtmlDecode(m.Groups[1].Value) + (m.Groups[2].Success ? "=" + System.Web.HttpUtility.HtmlDecode(m.Groups[2].Value) : "")));
+        }
+
+        // The address of that page, as the browser is given it.
+        public static string LoginPageUrl
+        {
+            get { return new Uri(Path.Combine(TestUtil.MainPath, "login.htm")).AbsoluteUri; }
+        }
+
         public static TextBox Box(Form f, string name)
         {
             return TestUtil.Get<TextBox>(f, name);

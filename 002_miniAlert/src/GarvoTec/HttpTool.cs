@@ -127,7 +127,7 @@ namespace GarvoTec
                     {
                         // The loop has no hop limit, so a chain of redirects that never ends keeps
                         // requesting.
-                        sNext = resp.Headers["Location"];
+                        sNext = new Uri(re.RequestUri, resp.Headers["Location"]).AbsoluteUri;
                         resp.Close();
                         continue;
                     }
@@ -192,7 +192,7 @@ namespace GarvoTec
                     resp = (System.Net.HttpWebResponse)re.GetResponse();
                     if (resp.StatusCode == HttpStatusCode.Redirect)
                     {
-                        sNext = resp.Headers["Location"];
+                        sNext = new Uri(re.RequestUri, resp.Headers["Location"]).AbsoluteUri;
                         resp.Close();
                         continue;
                     }
@@ -226,6 +226,16 @@ namespace GarvoTec
                 catch
                 {
                     return false;
+                }
+                finally
+                {
+                    // A failed read or write leaves nothing open either.
+                    if (fs != null)
+                        fs.Close();
+                    if (rs != null)
+                        rs.Close();
+                    if (resp != null)
+                        resp.Close();
                 }
                 break;
             }
@@ -281,7 +291,7 @@ namespace GarvoTec
                     resp = (System.Net.HttpWebResponse)re.GetResponse();
                     if (resp.StatusCode == HttpStatusCode.Redirect)
                     {
-                        sNext = resp.Headers["Location"];
+                        sNext = new Uri(re.RequestUri, resp.Headers["Location"]).AbsoluteUri;
                         resp.Close();
                         continue;
                     }
@@ -295,12 +305,12 @@ namespace GarvoTec
                     while (n > 0)
                     {
                         fs.Write(buf, 0, n);
-                        n = rs.Read(buf, 0, 4096);
-                        // n is the size of the block just read, and it is added after that read.
-                        // The progress percentage is computed only when the server sent a positive
-                        // Content-Length, and it is cast to int for the 0-100 bar. For example,
-                        // 2048 of 8192 bytes gives 25.
+                        // n is the size of the block just written, and it is added before the next
+                        // read. The progress percentage is computed only when the server sent a
+                        // positive Content-Length, and it is cast to int for the 0-100 bar. For
+                        // example, 2048 of 8192 bytes gives 25.
                         nLength = nLength + n;
+                        n = rs.Read(buf, 0, 4096);
                         if ((p != null) && (resp.ContentLength > 0))
                             p.Value = (int)(100 * nLength / resp.ContentLength);
                     }
@@ -379,6 +389,16 @@ namespace GarvoTec
                     }
 
                     return false;
+                }
+                finally
+                {
+                    // A failed read or write leaves nothing open either.
+                    if (fs != null)
+                        fs.Close();
+                    if (rs != null)
+                        rs.Close();
+                    if (resp != null)
+                        resp.Close();
                 }
                 // This is reached only after a non-redirect response that contains no error
                 // marker.
@@ -553,7 +573,7 @@ namespace GarvoTec
 
                 req.Credentials = System.Net.CredentialCache.DefaultCredentials;
                 req.Method = "GET";
-                req.AllowAutoRedirect = false;
+                req.AllowAutoRedirect = true;
                 req.KeepAlive = false;
                 // xstate keeps the running request so that CancelDownload can abort it. A second
                 // call replaces the earlier one.
@@ -665,16 +685,16 @@ namespace GarvoTec
                     state.response.Close();
                 }
             }
-            catch (WebException e)
+            catch (Exception e)
             {
-                // Only WebException is caught, so an IO failure on the local file is not handled
-                // here.
+                // A network error or an IO failure on the local file: the file is closed and the
+                // error shown, on this thread-pool callback.
                 if (state.fs != null)
                 {
                     state.fs.Close();
                     state.fs = null;
                 }
-                System.Windows.Forms.MessageBox.Show(e.Message + " " + e.Status + "\n\n" + e.StackTrace, "错误", System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Error);
+                System.Windows.Forms.MessageBox.Show(e.Message + " " + (e as WebException)?.Status + "\n\n" + e.StackTrace, "错误", System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Error);
             }
         }
 
@@ -716,6 +736,7 @@ namespace GarvoTec
             catch (Exception exp)
             {
                 System.Windows.Forms.MessageBox.Show(exp.Message, "错误", System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Error);
+                productRequestState.IsTimeout = true;   // 写入失败，停止发送
             }
             // allDone is set even when EndWrite failed, so the upload loop is never left waiting.
             allDone.Set();
@@ -992,7 +1013,7 @@ namespace GarvoTec
                     resp = (System.Net.HttpWebResponse)re.GetResponse();
                     if (resp.StatusCode == HttpStatusCode.Redirect)
                     {
-                        sNext = resp.Headers["Location"];
+                        sNext = new Uri(re.RequestUri, resp.Headers["Location"]).AbsoluteUri;
                         resp.Close();
                         Application.DoEvents();
                         continue;
@@ -1226,12 +1247,13 @@ namespace GarvoTec
             {
                 // Every attachment is checked before anything is written, so a missing file
                 // cancels the whole operation. The temp file has already been created empty at
-                // this point.
+                // this point, and is closed before returning.
                 for (int i = 0; i < aFileList.Length; i++)
                 {
                     if (File.Exists(aFileList[i]) == false)
                     {
                         msgbox("无法访问要上传的附件： " + aFileList[i] + " ，操作取消。", "");
+                        fs.Close();
                         return false;
                     }
                 }
@@ -1292,9 +1314,11 @@ namespace GarvoTec
             }
             finally
             {
-                // The temp file is closed on every path. After a failure it may hold a partial
-                // body, and false is returned.
+                // The temp file and the attachment being copied are closed on every path. After a
+                // failure the temp file may hold a partial body, and false is returned.
                 fs.Close();
+                if (fs1 != null)
+                    fs1.Close();
             }
             return fRet;
 
