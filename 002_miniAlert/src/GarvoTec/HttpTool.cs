@@ -229,17 +229,22 @@ namespace GarvoTec
                 }
                 finally
                 {
-                    // A failed read or write leaves nothing open either.
-                    if (fs != null)
-                        fs.Close();
-                    if (rs != null)
-                        rs.Close();
-                    if (resp != null)
-                        resp.Close();
+                    CloseDownload(fs, rs, resp);    // a failed read or write leaves nothing open either
                 }
                 break;
             }
             return true;
+        }
+
+        //关闭下载用到的本地文件、响应流和响应（已经关闭的再关一次也没有问题）
+        private static void CloseDownload(System.IO.FileStream fs, System.IO.Stream rs, System.Net.HttpWebResponse resp)
+        {
+            if (fs != null)
+                fs.Close();
+            if (rs != null)
+                rs.Close();
+            if (resp != null)
+                resp.Close();
         }
 
         //下载文件 ，在指定的progressbar中显示下载进度
@@ -392,13 +397,7 @@ namespace GarvoTec
                 }
                 finally
                 {
-                    // A failed read or write leaves nothing open either.
-                    if (fs != null)
-                        fs.Close();
-                    if (rs != null)
-                        rs.Close();
-                    if (resp != null)
-                        resp.Close();
+                    CloseDownload(fs, rs, resp);    // a failed read or write leaves nothing open either
                 }
                 // This is reached only after a non-redirect response that contains no error
                 // marker.
