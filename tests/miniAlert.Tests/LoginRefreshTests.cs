@@ -267,7 +267,7 @@ namespace miniAlert.Tests
         }
 
         [Fact]
-        public void J4_TheHomePageATodoAMailAndANoticeGoToTheBrowserThroughTheLoginRedirect()
+        public void J4_TheHomePageATodoAMailANoticeAndTheMenusGoToTheBrowserThroughTheLoginPage()
         {
             OAServer.OAServer server = TestUtil.StartServer();
             string log = Ui.BrowserLog();
@@ -287,8 +287,16 @@ namespace miniAlert.Tests
                 Assert.Equal(login + bbs.SubItems[3].Text.Split('|')[0], Ui.LoginPage());
                 Open(f, "tabPage_tongzhi", notice, notice.Items[0], "listView_tongzhi_ItemActivate");
                 Assert.Equal(login + notice.Items[0].Name, Ui.LoginPage());
+                // An extend-menu page of this server, and the new mail form of the quick "new" menu.
+                ToolStripDropDownButton ic = TestUtil.Get<ToolStripDropDownButton>(f, "ic");
+                ToolStripItem page = ic.DropDownItems.Cast<ToolStripItem>().First(x => x.Text == "考勤制度");
+                page.PerformClick();
+                Assert.Equal(login + page.Tag, Ui.LoginPage());
+                ToolStripMenuItem newMenu = TestUtil.Get<ToolStripDropDownButton>(f, "createNew").DropDownItems.OfType<ToolStripMenuItem>().First(x => x.Text == "新建");
+                newMenu.DropDownItems.Cast<ToolStripItem>().First(x => x.Text == "写邮件").PerformClick();
+                Assert.Equal(login + server.BaseUrl + "/mail/zhangsan.nsf/Memo?OpenForm", Ui.LoginPage());
                 TestUtil.Pump();
-                Assert.Equal(Enumerable.Repeat(Ui.LoginPageUrl, 4), Ui.OpenedUrls(log, 4));
+                Assert.Equal(Enumerable.Repeat(Ui.LoginPageUrl, 6), Ui.OpenedUrls(log, 6));
                 Close(f, server);
             }
         }
