@@ -6,6 +6,6 @@ mkdir -p bin
 gcc -shared -fPIC -O2 -o bin/libuser32.so stubs/user32/user32.c -lX11 -lXss
 gcc -shared -fPIC -O2 -o bin/libshellexec.so stubs/shellexec/shellexec.c -ldl
 mcs -nologo -nowarn:67 -target:library -out:bin/mono-webkit.dll -r:Mono.WebBrowser.dll stubs/webbrowser/WebBrowser.cs
-dotnet build 002_miniAlert/miniAlert.csproj -nologo -v q
-dotnet build 001_update/update.csproj -nologo -v q
+dotnet build miniAlert/miniAlert.csproj -nologo -v q
+dotnet build update/update.csproj -nologo -v q
 dotnet build stubs/server/OAServer.csproj -nologo -v q
