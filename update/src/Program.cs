@@ -53,30 +53,30 @@ namespace update
             {
                 // Only top-level files are listed, so subfolders of the update folder are never
                 // moved. A missing folder gives the "no update files" message, like an empty one.
-                string[] curRecord = Directory.Exists(desFolder + @"\autoupdate\") ? Directory.GetFiles(desFolder + @"\autoupdate\", "*.*") : null;
-                if (curRecord == null || curRecord.Length == 0)
+                string[] updateFiles = Directory.Exists(desFolder + @"\autoupdate\") ? Directory.GetFiles(desFolder + @"\autoupdate\", "*.*") : null;
+                if (updateFiles == null || updateFiles.Length == 0)
                 {
                     MessageBox.Show( "错误：没有找到可供更新的文件");
                     return;
                     
                 }
                
-                for (p = 0; p < curRecord.Length; p++)
+                for (p = 0; p < updateFiles.Length; p++)
                 {
-                    sourceName = curRecord[p].Replace(desFolder + @"\autoupdate\", "");
+                    sourceName = updateFiles[p].Replace(desFolder + @"\autoupdate\", "");
                     if (File.Exists(desFolder + @"\" + sourceName))
                     {
                         // File.Copy without the overwrite flag throws if the target exists, so the
                         // old file is removed first.
                         File.Delete(desFolder + @"\" + sourceName);
                     }
-                        File.Copy(curRecord[p], desFolder + @"\" + sourceName);
+                        File.Copy(updateFiles[p], desFolder + @"\" + sourceName);
                         // Files are moved one at a time, so a failure partway leaves earlier files
                         // already replaced and later ones untouched.
-                        File.Delete(curRecord[p]);
+                        File.Delete(updateFiles[p]);
                 }
-                Form1 fuckForm = new Form1();
-                if (fuckForm.ShowDialog() == DialogResult.OK)
+                Form1 doneForm = new Form1();
+                if (doneForm.ShowDialog() == DialogResult.OK)
                 {
                     System.Diagnostics.Process.Start(desFolder + @"\miniAlert.exe", "");
                 }
