@@ -526,7 +526,7 @@ namespace miniAlert
         private void GetFlowInfo()
         {
             int i, j;
-            string sFaceString;
+            string sFlowInfoXml;
             string sURL;
             string sResult = "";
 
@@ -547,10 +547,10 @@ namespace miniAlert
                     // The start marker "<!--FlowInfo Start" is 18 characters, so i + 19 skips the
                     // marker and one character after it. For example, a marker at index 100 puts
                     // the XML at 119, and the XML runs up to where "FlowInfo End-->" begins.
-                    sFaceString = sResult.Substring(i + 19, j - (i + 19));
+                    sFlowInfoXml = sResult.Substring(i + 19, j - (i + 19));
                     nextNodeXmlDoc = new System.Xml.XmlDocument();
                     nextNodeXmlDoc.XmlResolver = null;
-                    nextNodeXmlDoc.LoadXml(sFaceString);
+                    nextNodeXmlDoc.LoadXml(sFlowInfoXml);
 
                     // The flow name from the server replaces the value passed in by the caller and
                     // is sent as FlowName.

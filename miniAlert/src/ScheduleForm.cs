@@ -135,7 +135,7 @@ namespace miniAlert
                         string[] arrAlert = node.ChildNodes[6].InnerText.Split('|');
                         if (arrAlert.Length > 1)
                         {
-                            numericUpDown_preAlertTime.Value = (decimal)int.Parse(arrAlert[1]);
+                            numericUpDown_preAlertTime.Value = int.Parse(arrAlert[1]);
                         }
                         else
                         {

@@ -35,7 +35,7 @@ namespace miniAlert
             Properties.Settings mySettings = Properties.Settings.Default;
 
             int i = 0;
-            string sErrMsg = "";
+            string sTemp = "";
             string user = "";
             Regex reg = new Regex("^http://|^https://", RegexOptions.IgnoreCase);
 
@@ -95,25 +95,25 @@ namespace miniAlert
             Match r = reg.Match(comboBox_server.Text);
             if (r.Length > 0)
             {
-                sErrMsg = reg.Replace(comboBox_server.Text, "");
-                i = sErrMsg.IndexOf("/");
+                sTemp = reg.Replace(comboBox_server.Text, "");
+                i = sTemp.IndexOf("/");
                 if (i != -1)
                 {
-                    sErrMsg = sErrMsg.Substring(0, i);
+                    sTemp = sTemp.Substring(0, i);
                 }
-                comboBox_server.Text = r.ToString().ToLower() + sErrMsg;
+                comboBox_server.Text = r.ToString().ToLower() + sTemp;
             }
 
             r = reg.Match(comboBox_mailServer.Text);
             if (r.Length > 0)
             {
-                sErrMsg = reg.Replace(comboBox_mailServer.Text, "");
-                i = sErrMsg.IndexOf("/");
+                sTemp = reg.Replace(comboBox_mailServer.Text, "");
+                i = sTemp.IndexOf("/");
                 if (i != -1)
                 {
-                    sErrMsg = sErrMsg.Substring(0, i);
+                    sTemp = sTemp.Substring(0, i);
                 }
-                comboBox_mailServer.Text = r.ToString().ToLower() + sErrMsg;
+                comboBox_mailServer.Text = r.ToString().ToLower() + sTemp;
             }
 
             
@@ -167,7 +167,7 @@ namespace miniAlert
             Form1.g_adAuthendicated = (checkBox＿dandiandenglu.Checked == true) ? true : false ;
 
             System.IO.StreamWriter f = null;
-            sErrMsg = "";
+            sTemp = "";
             try
             {
                 f = new System.IO.StreamWriter(sMainPath + "\\config.ini", false, System.Text.Encoding.Default );
@@ -175,29 +175,29 @@ namespace miniAlert
                 
                 for (i = 0; i < comboBox_server.Items.Count; i += 1)
                 {
-                    sErrMsg = sErrMsg + comboBox_server.Items[i].ToString() + "|";
+                    sTemp = sTemp + comboBox_server.Items[i].ToString() + "|";
                 }
 
-                f.WriteLine(sErrMsg.Substring(0, sErrMsg.Length - 1));
+                f.WriteLine(sTemp.Substring(0, sTemp.Length - 1));
 
 
-                sErrMsg = "";
+                sTemp = "";
                 for (i = 0; i < comboBox_mailServer.Items.Count; i += 1)
                 {
-                    sErrMsg = sErrMsg + comboBox_mailServer.Items[i].ToString() + "|";
+                    sTemp = sTemp + comboBox_mailServer.Items[i].ToString() + "|";
                 }
-                f.WriteLine(sErrMsg.Substring(0, sErrMsg.Length - 1));
+                f.WriteLine(sTemp.Substring(0, sTemp.Length - 1));
 
 
                 f.WriteLine(numericUpDown1.Value.ToString());
 
 
-                sErrMsg = "";
+                sTemp = "";
                 for (i = 0; i < comboBox_userName.Items.Count; i += 1)
                 {
-                    sErrMsg = sErrMsg + comboBox_userName.Items[i].ToString() + "|";
+                    sTemp = sTemp + comboBox_userName.Items[i].ToString() + "|";
                 }
-                f.WriteLine(sErrMsg.Substring(0, sErrMsg.Length - 1));
+                f.WriteLine(sTemp.Substring(0, sTemp.Length - 1));
 
 
                 f.WriteLine(comboBox_server.Text + "|" + comboBox_mailServer.Text + "|" + comboBox_userName.Text );
@@ -285,7 +285,6 @@ namespace miniAlert
                 ( myScreen.WorkingArea.Height
                 - Height ) / 2 );
 
-            String sErrMsg = "";
             String sSetting;
             String sMyServer = "";
             String sMyMailServer = "";
