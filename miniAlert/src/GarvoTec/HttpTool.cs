@@ -65,12 +65,12 @@ namespace GarvoTec
         /// </summary>
         public void msgbox(string sText, string sType)
         {
-            string sMsg;
-            sMsg = "小秘书";
+            string sTitle;
+            sTitle = "小秘书";
             if (sType == "info")
-                System.Windows.Forms.MessageBox.Show(sText, sMsg, MessageBoxButtons.OK, MessageBoxIcon.Information);
+                System.Windows.Forms.MessageBox.Show(sText, sTitle, MessageBoxButtons.OK, MessageBoxIcon.Information);
             else
-                System.Windows.Forms.MessageBox.Show(sText, sMsg, MessageBoxButtons.OK, MessageBoxIcon.Error);
+                System.Windows.Forms.MessageBox.Show(sText, sTitle, MessageBoxButtons.OK, MessageBoxIcon.Error);
         }
 
         /// <summary>
@@ -165,7 +165,7 @@ namespace GarvoTec
             int n = 0;
             int nBufferSize = 4096;
             byte[] buf = new byte[nBufferSize];
-            string err = "";
+            string sFirstBlock = "";
             string sNext;
             sNext = sUrl;
 
@@ -203,11 +203,11 @@ namespace GarvoTec
                     // whole buffer is decoded even when fewer bytes were read.
                     n = rs.Read(buf, 0, nBufferSize);
                     if (n > 0)
-                        err = System.Text.Encoding.Default.GetString(buf);
+                        sFirstBlock = System.Text.Encoding.Default.GetString(buf);
                     while (n > 0)
                     {
                         fs.Write(buf, 0, n);
-                        n = rs.Read(buf, 0, 4096);
+                        n = rs.Read(buf, 0, nBufferSize);
                     }
 
                     fs.Flush();
@@ -218,9 +218,9 @@ namespace GarvoTec
                     resp.Close();
                     // The file has already been written when a marker is found, so the local file
                     // holds the server's error page and false is returned.
-                    if (err.IndexOf("_%INCORRECTPASSWORD%_") != -1)
+                    if (sFirstBlock.IndexOf("_%INCORRECTPASSWORD%_") != -1)
                         return false;
-                    if (err.IndexOf("_%NOTAUTHORIZE%_") != -1)
+                    if (sFirstBlock.IndexOf("_%NOTAUTHORIZE%_") != -1)
                         return false;
                 }
                 catch
@@ -249,7 +249,7 @@ namespace GarvoTec
 
         //下载文件 ，在指定的progressbar中显示下载进度
         //sUrl----要下载的网址
-        //sLocalFile----保存到本地的文件名
+        //sLocalFileName----保存到本地的文件名
         //sDisplayName---显示用的文件名
         //sUserName---下载时用的用户名
         //sPassword---下载时用的密码
@@ -265,7 +265,7 @@ namespace GarvoTec
             int nBufferSize = 4096;
             long nLength = 0;
             byte[] buf = new byte[nBufferSize];
-            string err = "";
+            string sFirstBlock = "";
             string sNext;
             sNext = sUrl;
             // In this case, unless fSilent is set, the user is told to set the password first.
@@ -305,7 +305,7 @@ namespace GarvoTec
                     fs = new System.IO.FileStream(sLocalFileName, System.IO.FileMode.Create);
                     n = rs.Read(buf, 0, nBufferSize);
                     if (n > 0)
-                        err = System.Text.Encoding.Default.GetString(buf);
+                        sFirstBlock = System.Text.Encoding.Default.GetString(buf);
 
                     while (n > 0)
                     {
@@ -315,7 +315,7 @@ namespace GarvoTec
                         // positive Content-Length, and it is cast to int for the 0-100 bar. For
                         // example, 2048 of 8192 bytes gives 25.
                         nLength = nLength + n;
-                        n = rs.Read(buf, 0, 4096);
+                        n = rs.Read(buf, 0, nBufferSize);
                         if ((p != null) && (resp.ContentLength > 0))
                             p.Value = (int)(100 * nLength / resp.ContentLength);
                     }
@@ -326,7 +326,7 @@ namespace GarvoTec
                     rs.Close();
                     rs.Dispose();
                     resp.Close();
-                    if (err.IndexOf("_%INCORRECTPASSWORD%_") != -1)
+                    if (sFirstBlock.IndexOf("_%INCORRECTPASSWORD%_") != -1)
                     {
                         if (!fSilent)
                         {
@@ -334,7 +334,7 @@ namespace GarvoTec
                         }
                         return false;
                     }
-                    else if (err.IndexOf("_%NOTAUTHORIZE%_") != -1)
+                    else if (sFirstBlock.IndexOf("_%NOTAUTHORIZE%_") != -1)
                     {
                         if (!fSilent)
                         {
@@ -417,10 +417,9 @@ namespace GarvoTec
             long nLength = 0;           // 已经下载的数据长度
             long nFileLength = 0;       // 文件总长度
             string strTransferInfo = "";
-            string sUrlTemp = sUrl;
 
             System.IO.FileStream fs = null;
-            byte[] responseData = new byte[nBuffSize];
+            byte[] SendBuff = new byte[nBuffSize];
             try
             {
                 fs = new FileStream(sTempFileName, FileMode.Open);
@@ -428,7 +427,7 @@ namespace GarvoTec
                 // 转换为 KB
                 strTransferInfo = String.Format("{0:F}", nFileLength / 1024f) + "(KB)";
                 // 打开请求
-                req = (HttpWebRequest)WebRequest.Create(sUrlTemp);
+                req = (HttpWebRequest)WebRequest.Create(sUrl);
                 // 设置安全凭证
                 if ((sUserName != "") && (sPassword != ""))
                 {
@@ -471,13 +470,13 @@ namespace GarvoTec
                 Application.DoEvents();
                 // 开始发送数据到服务器
                 AsyncCallback ac = new AsyncCallback(AsyncWriteCallback);
-                n = fs.Read(responseData, 0, nBuffSize); // 读出一块发送一块
+                n = fs.Read(SendBuff, 0, nBuffSize); // 读出一块发送一块
                 // Sending stops when the file is exhausted, the write timed out, or cancel() was
                 // called from the UI. Application.DoEvents lets the UI deliver that cancel while
                 // the loop runs.
                 while ((n > 0) && (state.IsTimeout == false) && (IsCancel == false))
                 {
-                    state.dataStream.BeginWrite(responseData, 0, n, ac, state); // 发送数据
+                    state.dataStream.BeginWrite(SendBuff, 0, n, ac, state); // 发送数据
                     // Each write is given 20000 ms. If allDone is not set in time, TimeoutCallback
                     // aborts the request and sets IsTimeout, which ends this loop. When the event
                     // is set, the same callback runs with timedOut false and unregisters the wait
@@ -499,7 +498,7 @@ namespace GarvoTec
                     if (label != null)
                         label.Text = "传输进度：" + (nLength / 1024).ToString() + "/" + strTransferInfo;
                     Application.DoEvents();
-                    n = fs.Read(responseData, 0, nBuffSize); // 读出一块发送一块
+                    n = fs.Read(SendBuff, 0, nBuffSize); // 读出一块发送一块
                 }
                 if (IsCancel)
                 {
@@ -550,9 +549,9 @@ namespace GarvoTec
 
         #region 异步下载文件
         // 下载网络文件
-        // xurl ：要下载的URL , xlocal  ： 要保存的本地文件 , xUserName,xPassword进行文件下载时传递的身份验证
-        // xprogessBar 用于在界面上显示进度的滚动条 xlabel 用于显示进度或描述信息的标签
-        //传入过 xlabel或者xProgressBar为空，则不进行滚动或者不颞示提示信息，这样安排，可以让适合使用者
+        // sUrl ：要下载的URL , sLocal  ： 要保存的本地文件 , sUserName,sPassword进行文件下载时传递的身份验证
+        // progressBar 用于在界面上显示进度的滚动条 label 用于显示进度或描述信息的标签
+        //传入过 label或者progressBar为空，则不进行滚动或者不颞示提示信息，这样安排，可以让适合使用者
         //既可以静默使用。也可以向用户传输描述信息
         public string DownloadFileAsync(string sUrl, string sLocal, string sUserName, string sPassword, ProgressBar progressBar, Label label)
         {
@@ -637,7 +636,7 @@ namespace GarvoTec
                 state.dataStream = responseStream;
                 // 开始一个异步的读操作
                 responseStream.BeginRead(
-                    state.buffer, 0, 4096,
+                    state.buffer, 0, RequestState.BufferSize,
                     new AsyncCallback(ReadCallBack),
                     state);
             }
@@ -668,7 +667,7 @@ namespace GarvoTec
                     state.fs.Write(state.buffer, 0, read);
                     // 继续开始读取操作
                     responseStream.BeginRead(
-                        state.buffer, 0, 4096,
+                        state.buffer, 0, RequestState.BufferSize,
                         new AsyncCallback(ReadCallBack),
                         state);
                 }
@@ -727,15 +726,15 @@ namespace GarvoTec
         //异步请求的回调函数『 开始向服务器发送上传文件 』
         private static void AsyncWriteCallback(IAsyncResult asyncResult)
         {
-            RequestState productRequestState = (RequestState)asyncResult.AsyncState;
+            RequestState state = (RequestState)asyncResult.AsyncState;
             try
             {
-                productRequestState.dataStream.EndWrite(asyncResult);
+                state.dataStream.EndWrite(asyncResult);
             }
             catch (Exception exp)
             {
                 System.Windows.Forms.MessageBox.Show(exp.Message, "错误", System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Error);
-                productRequestState.IsTimeout = true;   // 写入失败，停止发送
+                state.IsTimeout = true;   // 写入失败，停止发送
             }
             // allDone is set even when EndWrite failed, so the upload loop is never left waiting.
             allDone.Set();
@@ -746,8 +745,8 @@ namespace GarvoTec
         {
             try
             {
-                RequestState productRequestState = (RequestState)asyncResult.AsyncState;
-                productRequestState.dataStream = productRequestState.request.EndGetRequestStream(asyncResult);                 
+                RequestState state = (RequestState)asyncResult.AsyncState;
+                state.dataStream = state.request.EndGetRequestStream(asyncResult);                 
             }
             catch (WebException e)
             {
@@ -774,23 +773,23 @@ namespace GarvoTec
         {
             System.IO.Stream reader = null;
             System.IO.StreamReader sr = null;
-            RequestState productRequestState = (RequestState)asyncResult.AsyncState;
+            RequestState state = (RequestState)asyncResult.AsyncState;
             try
             {
-                HttpWebResponse productResponse = (HttpWebResponse)productRequestState.request.EndGetResponse(asyncResult);
-                reader = productResponse.GetResponseStream();
+                HttpWebResponse resp = (HttpWebResponse)state.request.EndGetResponse(asyncResult);
+                reader = resp.GetResponseStream();
                 sr = new StreamReader(reader, System.Text.Encoding.Default);
                 string sTemp = sr.ReadToEnd();
                 sr.Close();
                 reader.Close();
-                productResponse.Close();
+                resp.Close();
 
-                productRequestState.sResult = sTemp;
+                state.sResult = sTemp;
             }
             catch (Exception exp)
             {
                 System.Windows.Forms.MessageBox.Show(exp.Message);
-                productRequestState.sResult = "FAIL";
+                state.sResult = "FAIL";
             }
             finally
             {
@@ -816,7 +815,7 @@ namespace GarvoTec
             System.IO.FileStream fs1 = null;
             System.IO.Stream rs;
             System.Net.HttpWebResponse resp;
-            System.Net.HttpWebRequest res;
+            System.Net.HttpWebRequest re;
             byte[] lineBreak = { 13, 10 };				//换行
             byte[] bPostData;
             byte[] SendBuff = new byte[nBuffSize];
@@ -884,23 +883,23 @@ namespace GarvoTec
                 else
                     strTransferInfo = nFileLength.ToString();
                 // 打开请求
-                res = (System.Net.HttpWebRequest)WebRequest.Create(sUrl);
+                re = (System.Net.HttpWebRequest)WebRequest.Create(sUrl);
                 // 设置安全凭证
                 if ((sUserName != "") && (sPassword != ""))
                 {
                     string sAuthorization;
                     sAuthorization = "Basic " + Convert.ToBase64String(System.Text.Encoding.ASCII.GetBytes(sUserName + ":" + sPassword));
-                    res.Headers.Add("Authorization", sAuthorization);
+                    re.Headers.Add("Authorization", sAuthorization);
                 }
-                res.Credentials = System.Net.CredentialCache.DefaultCredentials;
-                res.Method = "POST";
-                res.ContentType = "multipart/form-data; boundary=renvono_fengexian";
-                res.Accept = "*/*";
-                res.AllowWriteStreamBuffering = true;
-                res.ContentLength = nFileLength;
+                re.Credentials = System.Net.CredentialCache.DefaultCredentials;
+                re.Method = "POST";
+                re.ContentType = "multipart/form-data; boundary=renvono_fengexian";
+                re.Accept = "*/*";
+                re.AllowWriteStreamBuffering = true;
+                re.ContentLength = nFileLength;
                 // 开始发送数据到服务器
 
-                rs = res.GetRequestStream();
+                rs = re.GetRequestStream();
                 // 要上传的表单里的所有字段（除了文件字段）
                 rs.Write(bPostData, 0, bPostData.Length);	// 写入 POST 数据
                 nAdded = bPostData.Length;
@@ -936,8 +935,8 @@ namespace GarvoTec
                             n = fs1.Read(SendBuff, 0, nBuffSize); // 读出一块发送一块		
                         }
                         fs1.Close();
-                        rs.Write(lineBreak, 0, 2);
-                        nAddLength = nAddLength + 2;
+                        rs.Write(lineBreak, 0, lineBreak.Length);
+                        nAddLength = nAddLength + lineBreak.Length;
                         // 单文件处理完毕
                     }
                 }
@@ -946,7 +945,7 @@ namespace GarvoTec
                 nAddLength = nAddLength + bPostData.Length;
                 rs.Close();
                 // 读取服务器响应
-                resp = (System.Net.HttpWebResponse)res.GetResponse();
+                resp = (System.Net.HttpWebResponse)re.GetResponse();
                 rs = resp.GetResponseStream();
                 // Only one Read is made, so the returned text is at most the first 4096 bytes of
                 // the response.
@@ -981,7 +980,6 @@ namespace GarvoTec
             System.IO.Stream rs = null;
             System.Net.HttpWebRequest re = null;
             System.Net.HttpWebResponse resp = null;
-            int nBufferSize = 4096;
 
             Regex reg = null;
 
@@ -1107,13 +1105,11 @@ namespace GarvoTec
             System.IO.Stream rs = null;
             System.Net.HttpWebRequest re = null;
             System.Net.HttpWebResponse resp = null;
-            int nBufferSize = 4096;
 
             // 发送请求 开始
-            string sNext = sUrl;
             try
             {
-                re = (System.Net.HttpWebRequest)System.Net.WebRequest.Create(sNext);
+                re = (System.Net.HttpWebRequest)System.Net.WebRequest.Create(sUrl);
 
                 // 设置安全凭证
                 if ((sUserName != "") && (sPassword != ""))
@@ -1135,9 +1131,9 @@ namespace GarvoTec
                 re.ContentLength = bPostData.Length;		// 告诉服务器总数据长度
 
                 //发送请求
-                System.IO.Stream responseStream = re.GetRequestStream();
-                responseStream.Write(bPostData, 0, bPostData.Length);	// 写入 POST 数据
-                responseStream.Close();
+                System.IO.Stream requestStream = re.GetRequestStream();
+                requestStream.Write(bPostData, 0, bPostData.Length);	// 写入 POST 数据
+                requestStream.Close();
                 Application.DoEvents();
 
                 //发送这个请求
@@ -1225,8 +1221,6 @@ namespace GarvoTec
             byte[] bPostData;
             byte[] SendBuff = new byte[nBuffSize];
             bool fRet = true;
-            string sTempFilename;
-            sTempFilename = "";
 
 
             string boundary = "renvono_fengexian";
@@ -1302,8 +1296,7 @@ namespace GarvoTec
             }
             catch (UnauthorizedAccessException e2)
             {
-                sTempFilename = e2.Message;
-                msgbox(sTempFilename + "\n\n您没有权限去读取这个文件，请检查一下这个文件是否正在由另外一个程序打开，或者它是否系统受限文件。", "");
+                msgbox(e2.Message + "\n\n您没有权限去读取这个文件，请检查一下这个文件是否正在由另外一个程序打开，或者它是否系统受限文件。", "");
                 fRet = false;
             }
             catch (Exception exp)
@@ -1330,13 +1323,13 @@ namespace GarvoTec
             System.Net.HttpWebResponse resp = null;
             System.IO.Stream rs = null;
 
-            CookieContainer testCC = new CookieContainer();
+            CookieContainer cookies = new CookieContainer();
 
             try
             {
                 re = (System.Net.HttpWebRequest)System.Net.WebRequest.Create(sUrl);
                 re.Method = "GET";
-                re.CookieContainer = testCC;
+                re.CookieContainer = cookies;
                 resp = (System.Net.HttpWebResponse)re.GetResponse();
                 rs = resp.GetResponseStream();
                 StreamReader sr = new System.IO.StreamReader(rs, Encoding.Default);
@@ -1344,13 +1337,13 @@ namespace GarvoTec
                 sr.Close();
                 resp.Close();
                 // This returns the request's Cookie header, not the response text read above, and
-                // it may be null. The cookies themselves stay in testCC for the second request.
+                // it may be null. The cookies themselves stay in that container for the second request.
                 tmp = re.Headers["Cookie"];
 
-                // The second request reuses testCC, so any cookies set by the first response are
+                // The second request reuses that container, so any cookies set by the first response are
                 // sent with it. Its body is read and discarded.
                 re = (System.Net.HttpWebRequest)System.Net.WebRequest.Create("http://www.oa-server.example/weboa/webpage.nsf");
-                re.CookieContainer = testCC;
+                re.CookieContainer = cookies;
                 resp = (System.Net.HttpWebResponse)re.GetResponse();
                 rs = resp.GetResponseStream();
                 sr = new System.IO.StreamReader(rs, Encoding.Default);

@@ -8,7 +8,7 @@ namespace GarvoTec
     //异步上传、下载时在回调之间传递的状态
     public class RequestState
     {
-        private const int BufferSize = 4096;
+        public const int BufferSize = 4096;
 
         public HttpWebRequest request;
         public HttpWebResponse response;
