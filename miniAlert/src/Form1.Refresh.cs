@@ -156,16 +156,16 @@ namespace miniAlert
 				else
 					alertForm.Height = i;
 
-				string sTombern;
+				string sTodo;
                 string sMail;
                 string sZhihui;   // 知会信息
-                sTombern = (iNewTodoCount > 0) ? iNewTodoCount.ToString() + " 个新待办" : "";
+                sTodo = (iNewTodoCount > 0) ? iNewTodoCount.ToString() + " 个新待办" : "";
 				sMail = (iNewMailCount > 0) ? iNewMailCount.ToString() + " 封新邮件" : "";
 				sZhihui = (iNewTongzhiCount > 0) ? iNewTongzhiCount.ToString() + " 个新通知" : "";
-				if (sTombern != "")
+				if (sTodo != "")
 					if (sMail != "" || sZhihui != "")
-						sTombern = sTombern + "，";
-				alertForm.Text = "提醒： " + sTombern + sMail + " " + sZhihui;
+						sTodo = sTodo + "，";
+				alertForm.Text = "提醒： " + sTodo + sMail + " " + sZhihui;
 
 				if (g_autoCloseAlertWindowTime > 0)
 				{
@@ -225,7 +225,7 @@ namespace miniAlert
 			listView1.Items.Clear();
 			listView1.Columns[0].Width = 120;
 
-			int nBytes = 0;
+			int iFoundSeparator = 0;
 			int ii = 0;
 			StreamReader streamReader = null;
 			Encoding encoding;
@@ -237,19 +237,19 @@ namespace miniAlert
 			try
 			{
                 streamReader = new StreamReader(g_mainPath + "\\" + Form1.g_userName + "\\temp-todo.txt",Encoding.GetEncoding("GB2312"));
-				streamReader.Read(achar, 0, 512);
+				streamReader.Read(achar, 0, achar.Length);
 				streamReader.Close();
 
-				for (ii = 0; ii < 512; ii++)
+				for (ii = 0; ii < achar.Length; ii++)
 				{
 					if (achar[ii] == '§')
 					{
-						nBytes = 1;
+						iFoundSeparator = 1;
 						break;
 					}
 				}
 
-				if (nBytes == 1)
+				if (iFoundSeparator == 1)
 				{
                     encoding = Encoding.GetEncoding("GB2312");
 				}
@@ -476,10 +476,10 @@ namespace miniAlert
 			ListView lv = (ListView)sender;
 			if (lv.SelectedIndices.Count > 0)
 			{
-				int id = lv.SelectedIndices[0];
-				if (id >= 0)
+				int iSelected = lv.SelectedIndices[0];
+				if (iSelected >= 0)
 				{
-					ListViewItem lvItem = lv.Items[id];
+					ListViewItem lvItem = lv.Items[iSelected];
 					if (lvItem.SubItems[3].Text == "错误")
 					{
 						return;

@@ -30,9 +30,9 @@ namespace miniAlert
 
                 //记录最近打开的聊天对象
                 int i;
-                // The list is read under lock1 so the recent-contacts list view is not changed
+                // The list is read under recentContactLock so the recent-contacts list view is not changed
                 // while its items are being joined.
-                lock (this.lock1)
+                lock (this.recentContactLock)
                 {
                     for (i = 0; i < this.listView_adRecent.Items.Count; i++)
                     {
@@ -220,7 +220,7 @@ namespace miniAlert
             string strType = "";
             string sResult = "";
             string tempStr = "";
-            string strStart = "";
+            string strStatus = "";
             string strHtmlContentEncode = "";
             string strRelatePersonEncode = "";
 
@@ -354,23 +354,23 @@ namespace miniAlert
                 int p2 = sResult.IndexOf("-->");
                 if (p2 != -1)
                 {
-                    strStart = sResult.Substring(p1 + 4, p2 - (p1 + 4));
+                    strStatus = sResult.Substring(p1 + 4, p2 - (p1 + 4));
                 }
                 else
                 {
-                    strStart = sResult;
+                    strStatus = sResult;
                 }
             }
             else
             {
-                strStart = sResult;
+                strStatus = sResult;
             }
 
 
-            if (strStart != "SUCCESS")
+            if (strStatus != "SUCCESS")
             {
                 // Any other reply is shown to the user as it stands.
-                MessageBox.Show(strStart);
+                MessageBox.Show(strStatus);
                 return false;
             }
 
@@ -507,7 +507,7 @@ namespace miniAlert
 
             int i=0;
             int status = 0;
-            string oldCacheID = "";
+            string sAlertTime = "";
             string sDatetime = "";
             IntPtr hwnd = System.IntPtr.Zero;
             bool foundWindow=false;
@@ -524,11 +524,11 @@ namespace miniAlert
                 {
                     if (status != -1)
                     {
-                        oldCacheID = alertData[i].sDateTime;
+                        sAlertTime = alertData[i].sDateTime;
 
                         // "yyyy-MM-dd HH:mm" strings are fixed-width, so ordinal comparison orders
                         // them by time. "2024-05-01 09:30" sorts before "2024-05-01 10:00".
-                        if (oldCacheID != "" && oldCacheID.Length>=10 && oldCacheID.CompareTo(sDatetime) < 0)
+                        if (sAlertTime != "" && sAlertTime.Length>=10 && sAlertTime.CompareTo(sDatetime) < 0)
                         {
                             node = this.xmlSchedule.SelectSingleNode("/SCHEDULE/ALERTITEM[UNID='" + alertData[i].sID + "']");
                             
@@ -883,9 +883,9 @@ namespace miniAlert
                     System.Diagnostics.Process.Start(sUrl);
 
                 }
-                catch (Exception eex)
+                catch (Exception ex)
                 {
-                    string s = eex.Message;
+                    string s = ex.Message;
                     bError = true;
                 }
 
@@ -1028,15 +1028,15 @@ namespace miniAlert
                 }
                 this.listView_ad.EndUpdate();
             }
-            catch (XmlException eeee)
+            catch (XmlException ex)
             {
                 this.g_addressXmlDoc = null;
-                sLink = eeee.Message;
+                sLink = ex.Message;
             }
-            catch (Exception eeee)
+            catch (Exception ex)
             {
                 this.g_addressXmlDoc = null;
-                sLink = eeee.Message;
+                sLink = ex.Message;
             }
 
         }

@@ -77,7 +77,7 @@ namespace miniAlert
         public Sunisoft.IrisSkin.SkinEngine skinEngine;
         public static WinQ m_winQ;
         public static object onlineUserLock = new object();
-        object lock1 = new object();
+        object recentContactLock = new object();
 
         #region controls
         private System.ComponentModel.IContainer components;
@@ -348,7 +348,6 @@ namespace miniAlert
             this.notifyIcon1.Visible = true;
             Assembly ThisApp = Assembly.GetExecutingAssembly();
 
-            AssemblyName assemblyName = ThisApp.GetName(); 
             Form1.g_mainPath = Path.GetDirectoryName(ThisApp.Location); 
 
             if (!Directory.Exists(Form1.g_mainPath + "\\" + g_userName))
@@ -474,17 +473,17 @@ namespace miniAlert
 
             string[] arr;
             arr = g_extendMenu.Split('§');
-            string ss="";
-            string ttt="";
+            string sCaption="";
+            string sOpenUrl="";
             
             for(i=0;i<arr.Length;i++)
             {
-                ss = commonTools.Left(arr[i], "|");
-                ttt = commonTools.Right(arr[i], "|");
-                if (ss != "" && ttt != "")
+                sCaption = commonTools.Left(arr[i], "|");
+                sOpenUrl = commonTools.Right(arr[i], "|");
+                if (sCaption != "" && sOpenUrl != "")
                 {
-                    ToolStripMenuItem item = new ToolStripMenuItem(ss, null, new EventHandler(this.handleOpenUrlCommand));
-                    item.Tag = ttt;
+                    ToolStripMenuItem item = new ToolStripMenuItem(sCaption, null, new EventHandler(this.handleOpenUrlCommand));
+                    item.Tag = sOpenUrl;
                     item.Name = "ExtendMenu";
                     contextMenuStrip1.Items.Insert(1, item);
                 }
@@ -502,12 +501,12 @@ namespace miniAlert
 
             for (i = 0; i < arr.Length; i++)
             {
-                ss = commonTools.Left(arr[i], "|");
-                ttt = commonTools.Right(arr[i], "|");
-                if (ss != "" && ttt != "")
+                sCaption = commonTools.Left(arr[i], "|");
+                sOpenUrl = commonTools.Right(arr[i], "|");
+                if (sCaption != "" && sOpenUrl != "")
                 {
-                    ToolStripMenuItem item = new ToolStripMenuItem(ss, null, new EventHandler(this.handleOpenUrlCommand));
-                    item.Tag = ttt;
+                    ToolStripMenuItem item = new ToolStripMenuItem(sCaption, null, new EventHandler(this.handleOpenUrlCommand));
+                    item.Tag = sOpenUrl;
                     item.Name = "ExtendMenu";
                     ic.DropDownItems.Insert(1, item);
                 }
@@ -523,12 +522,12 @@ namespace miniAlert
             arr = g_createList.Split('§');
             for (i = 0; i < arr.Length; i++)
             {
-                ss = commonTools.Left(arr[i], "|");
-                ttt = commonTools.Right(arr[i], "|");
-                if (ss != "" && ttt != "")
+                sCaption = commonTools.Left(arr[i], "|");
+                sOpenUrl = commonTools.Right(arr[i], "|");
+                if (sCaption != "" && sOpenUrl != "")
                 {
-                    ToolStripMenuItem item = new ToolStripMenuItem(ss, null, new EventHandler(this.menu_handleCreateNewDoc));
-                    item.Tag = ttt;
+                    ToolStripMenuItem item = new ToolStripMenuItem(sCaption, null, new EventHandler(this.menu_handleCreateNewDoc));
+                    item.Tag = sOpenUrl;
                     item.Name = "CreateNewDoc";
                     contextMenu_CreateNewDoc.Items.Insert(contextMenu_CreateNewDoc.Items.IndexOf(toolStripSeparator8), item);
                 }
@@ -600,7 +599,7 @@ namespace miniAlert
 
                     if (node != null && node.InnerText!="")
                     {
-                        lock (lock1)
+                        lock (recentContactLock)
                         {
                             string[] arr1;
                             arr1 = node.InnerText.Split(',');
@@ -651,7 +650,7 @@ namespace miniAlert
         }
         private void WinQ_OnRecentContactChange(object sender, RecentContactChangeEventArgs e)
         {
-            lock (lock1)
+            lock (recentContactLock)
             {
                 string s = GetPersonInfoFromAddressBook(e.NewPerson);
                 if (s != "")
@@ -666,12 +665,11 @@ namespace miniAlert
                     {
                         if (maxRecentCount > 0)//把多余的recent contact移除
                         {
-                            int count = maxRecentCount;
-                            if (this.listView_adRecent.Items.Count > count)
+                            if (this.listView_adRecent.Items.Count > maxRecentCount)
                             {
-                                while (this.listView_adRecent.Items.Count > count)
+                                while (this.listView_adRecent.Items.Count > maxRecentCount)
                                 {
-                                    this.listView_adRecent.Items[count].Remove();
+                                    this.listView_adRecent.Items[maxRecentCount].Remove();
                                 }
                             }
                         }
