@@ -173,7 +173,6 @@ namespace miniAlert
 				if(listView2.SelectedIndices.Count>0)
 				{
 					i=listView2.SelectedIndices[0];
-					string url=g_mailServerName+"/"+g_mailFileName+"/Memo?CreateDocument";
 					MemoForm memoForm=new MemoForm();
 					memoForm.textBox_title.Text="回复："+listView2.Items[i].SubItems[2].Text.Replace("【系统提醒】","");
 					memoForm.textBox_sendTo.Text=listView2.Items[i].SubItems[1].Text;
@@ -211,22 +210,22 @@ namespace miniAlert
 
 		private void MyFiles_GetCategory()
 		{
-			string	category="";
-			string	url="";
+			string	sCurrentUrl="";
+			string	sCategories="";
 			int		i=0;
-			category=webBrowser1.Url.ToString().ToLower();
+			sCurrentUrl=webBrowser1.Url.ToString().ToLower();
 
 
-			if(category.IndexOf(g_mailFileName+"/viewbycategory?openview")	//说明用户打开了网络硬盘的“首页”
+			if(sCurrentUrl.IndexOf(g_mailFileName+"/viewbycategory?openview")	//说明用户打开了网络硬盘的“首页”
 				!=-1)
 			{
 				//比较温柔的获取网络硬盘的文件夹（不需要等打开完成），先获取到DIV_Category的内部文字，然后用|拆分
 				System.Windows.Forms.HtmlElement	 tag;
 				tag=webBrowser1.Document.GetElementById("DIV_Category");
-				url=tag.InnerText;
-				if(url!=null && url!="")
+				sCategories=tag.InnerText;
+				if(sCategories!=null && sCategories!="")
 				{
-					string[] folders=url.Split('|');
+					string[] folders=sCategories.Split('|');
 					for(i=0;i<folders.Length;i++)
 					{
 						if(comboBox_uploadFileType.FindStringExact(folders[i])==-1)			//如果没找到，避免重复
@@ -256,10 +255,9 @@ namespace miniAlert
 
 		private void webBrowser1_DocumentCompleted(object sender,System.Windows.Forms.WebBrowserDocumentCompletedEventArgs e)
 		{
-			string category=e.Url.ToString().ToLower();
-			int i=0;
+			string sUrl=e.Url.ToString().ToLower();
 
-			if(category.IndexOf(g_mailFileName+"/viewbycategory?openview&restricttocategory=-1")	//说明用户打开了网络硬盘的“首页”
+			if(sUrl.IndexOf(g_mailFileName+"/viewbycategory?openview&restricttocategory=-1")	//说明用户打开了网络硬盘的“首页”
 				!=-1)
 			{
 				MyFiles_GetCategory();
@@ -321,7 +319,6 @@ namespace miniAlert
 
 		private void label10_DragDrop(object sender,System.Windows.Forms.DragEventArgs e)
 		{
-			string str=e.Data.ToString();
 		}
 
 		private void button_uploadFileSearch_Click(object sender,System.EventArgs e)
@@ -379,7 +376,7 @@ namespace miniAlert
 
 			string[]	files;
 			int			i=0;
-			string		title="",status="",response="",length="";
+			string		title="",response="";
 			System.IO.FileInfo	fileinfo;
 			long nFileSize=0;
 			if(aFiles==null)
@@ -431,7 +428,7 @@ namespace miniAlert
 
 			string submiturl=g_serverName+g_mailFileName+"/NetdiskForm?CreateDocument";
 
-			string html_temp="";
+			string sBodyField="";
 			//获取Body的内容，如果网页还没完全打开或者格式不正确，就无法上传
 			try
 			{
@@ -444,8 +441,8 @@ namespace miniAlert
 				}
 				else
 				{
-					html_temp=tag.InnerText;
-					if(html_temp==""||html_temp==null)
+					sBodyField=tag.InnerText;
+					if(sBodyField==""||sBodyField==null)
 					{
 						commonTools.msgbox("请点击“网络硬盘首页”按钮，等网络硬盘的页面正常打开之后再来上传文件","","info");
 						return;
@@ -459,10 +456,10 @@ namespace miniAlert
 				MessageBox.Show(str,"提示",MessageBoxButtons.OK,MessageBoxIcon.Error);
 			}
 
-			string	xmlfile=g_mainPath+"\\temppost.dat";
+			string	sPostDataFile=g_mainPath+"\\temppost.dat";
 			toolStripStatusLabel1.Text="正在准备临时文件......";
 			Application.DoEvents();
-			if(http.WriteTempPostData(itemnames,itemvalues,files,html_temp))
+			if(http.WriteTempPostData(itemnames,itemvalues,files,sBodyField))
 			{
 				button_cancelUpload.Visible=true;
 				label_dragfile.Visible=false;
@@ -472,7 +469,7 @@ namespace miniAlert
 				progress_uploadFile.Visible=true;
 				toolStripStatusLabel1.Text="开始连接服务器......";
 				Application.DoEvents();
-				response=http.HTTPPostAsync(submiturl,xmlfile,g_userName,getUserPassword(),
+				response=http.HTTPPostAsync(submiturl,sPostDataFile,g_userName,getUserPassword(),
 									progress_uploadFile,label_uploadStatus);
 				if(response.IndexOf("<UNID>")!=-1 && response.IndexOf("</UNID>")!=-1)
 				{

@@ -35,9 +35,9 @@ namespace miniAlert
 		//论坛回复
 		private void menu_replyTopic_Click(object sender, System.EventArgs e)
 		{
-			string strDocUnid ="";
-			string strBoardNumber="";
-			string strMemo="";
+			string strUrl ="";
+			string strTitle="";
+			string strSender="";
 			string BoardID;
 			string MainTopicUNID;
 			int i = 0;
@@ -47,14 +47,14 @@ namespace miniAlert
 			if(listView2.SelectedIndices.Count <= 0)	//菜单打开之后列表刷新了，选中的项目已经没有了
 				return;
 			selectedindex = listView2.SelectedIndices[0];
-			strBoardNumber = listView2.Items[selectedindex].SubItems[2].Text;
-			strMemo = listView2.Items[selectedindex].SubItems[1].Text;
+			strTitle = listView2.Items[selectedindex].SubItems[2].Text;
+			strSender = listView2.Items[selectedindex].SubItems[1].Text;
 
-			strDocUnid= listView2.Items[selectedindex].SubItems[3].Text;
-			i = strDocUnid.IndexOf("|");
+			strUrl= listView2.Items[selectedindex].SubItems[3].Text;
+			i = strUrl.IndexOf("|");
 			if(i != -1)
 			{
-                strDocUnid=strDocUnid.Substring(i+1);
+                strUrl=strUrl.Substring(i+1);
 			}
 
 						  #region 已经是回复数据格式
@@ -63,19 +63,19 @@ namespace miniAlert
 						  System.Text.RegularExpressions.Match Match1;
 
 						  reg1 = new System.Text.RegularExpressions.Regex("BoardID=(\\d{4})\\&MainTopicUNID=(\\S+)$");
-						  Match1 = reg1.Match(strDocUnid);
+						  Match1 = reg1.Match(strUrl);
 
 						  if(Match1.Success)
 						  {
 							  BoardID = Match1.Result("${1}");
 							  MainTopicUNID = Match1.Result("${2}");
 
-                 strDocUnid= g_serverName+"/weboa/common/bbs.nsf/Reply?CreateDocument&BoardID=" + BoardID + "&MainTopicUNID=" + MainTopicUNID ;//bbs.cfg file
+                 strUrl= g_serverName+"/weboa/common/bbs.nsf/Reply?CreateDocument&BoardID=" + BoardID + "&MainTopicUNID=" + MainTopicUNID ;//bbs.cfg file
 							  ReplyBBSForm replyform = new ReplyBBSForm();
-							  replyform.sUrl = strDocUnid;
+							  replyform.sUrl = strUrl;
 
-							  replyform.Text = "论坛回复：" + strBoardNumber.Replace("【论坛】","");
-							  replyform.textBox_copyTo.Text = strMemo;
+							  replyform.Text = "论坛回复：" + strTitle.Replace("【论坛】","");
+							  replyform.textBox_copyTo.Text = strSender;
 							  replyform.ShowDialog();
 							  replyform.Dispose();
 						  }
@@ -132,7 +132,6 @@ namespace miniAlert
 
 			string strReceive = http.HTTPGet(g_serverName+"/weboa/common/lorsaro.nsf/vUpdate/$First?OpenDocument", g_userName, getUserPassword());
 
-			char[] delimiter = new char[] { '\r', '\n' };
 			string[] arr = strReceive.Split('\n');
 			//如果服务器返回错误html，会得到无效的数据
 			if(arr.Length < 2)
@@ -283,8 +282,8 @@ namespace miniAlert
 		private void menu_replyDianping_Click(object sender, System.EventArgs e)
 		{
 			int k = 0;
-			string strDocUnid ="";
-			string strMemoUnid ="";
+			string strUrl ="";
+			string strDbPath ="";
 			string strParentUNID="";
 			int i=0;
 			if(
@@ -293,22 +292,22 @@ namespace miniAlert
 				)
 			{
 				k = listView2.SelectedIndices[0];
-				strDocUnid = listView2.Items[k].SubItems[3].Text;
-				i = strDocUnid.IndexOf("|");
+				strUrl = listView2.Items[k].SubItems[3].Text;
+				i = strUrl.IndexOf("|");
 				if(i != -1)
 				{
-					strDocUnid=strDocUnid.Substring(i+1);
+					strUrl=strUrl.Substring(i+1);
 				}
-				strParentUNID = commonTools.getParamValue("ParentUNID",strDocUnid);
+				strParentUNID = commonTools.getParamValue("ParentUNID",strUrl);
 				if ( strParentUNID != "" )
 				{
-					strMemoUnid = commonTools.getDominoDBPath(strDocUnid);
-					if ( strMemoUnid != "" )
+					strDbPath = commonTools.getDominoDBPath(strUrl);
+					if ( strDbPath != "" )
 					{
-						strDocUnid = g_serverName + strMemoUnid + "/formCommentList?CreateDocument&ParentUNID=" + strParentUNID  ;
+						strUrl = g_serverName + strDbPath + "/formCommentList?CreateDocument&ParentUNID=" + strParentUNID  ;
 						ReplyForm form= new ReplyForm();
 						form.sType = "dianping";
-						form.sUrl = strDocUnid;
+						form.sUrl = strUrl;
 						form.Text = "回复点评：" + listView2.Items[k].SubItems[2].Text.Replace("【系统提醒】","");
 						form.textBox_copyTo.Text = listView2.Items[k].SubItems[1].Text;;
 						form.ShowDialog();
@@ -321,7 +320,7 @@ namespace miniAlert
 		//打开个人对话框
 		private void menu_im_Click(object sender, System.EventArgs e)
 		{
-			System.Windows.Forms.ListView lv = (System.Windows.Forms.ListView)(object)contextMenu_person.SourceControl;
+			System.Windows.Forms.ListView lv = (System.Windows.Forms.ListView)contextMenu_person.SourceControl;
 			if (lv.SelectedItems.Count <= 0)
 				return;
 
@@ -458,7 +457,7 @@ namespace miniAlert
          }
 		}
       #endregion
-      #region Timer_AutoLoginWinQ_Click
+      #region Timer_AutoLoginWinQ_Tick
       /// <summary>
       /// 自动重新连接WinQ
       /// </summary>
@@ -613,14 +612,14 @@ namespace miniAlert
          if (form.ShowDialog() == DialogResult.OK)
          {
             int i = form.listBox1.Items.Count;
-            string ses = "";
+            string sSelectedPersons = "";
             for (int j = 0;j < i; j++)
             {
-               ses = ses + form.listBox1.Items[j].ToString() + ","; 
+               sSelectedPersons = sSelectedPersons + form.listBox1.Items[j].ToString() + ","; 
             }
-            if (ses != "")
+            if (sSelectedPersons != "")
             {
-               this.textBox_relatePerson.Text = ses.Substring(0, ses.Length - 1);
+               this.textBox_relatePerson.Text = sSelectedPersons.Substring(0, sSelectedPersons.Length - 1);
             }
          }
       }
@@ -652,7 +651,7 @@ namespace miniAlert
       //查看消息记录菜单
       private void ViewMessageLogMenu_Click(object sender, System.EventArgs e)
       {
-         System.Windows.Forms.ListView lv = (System.Windows.Forms.ListView)(object)contextMenu_person.SourceControl;
+         System.Windows.Forms.ListView lv = (System.Windows.Forms.ListView)contextMenu_person.SourceControl;
          if (lv.SelectedItems.Count <= 0)
             return;
 

@@ -98,7 +98,7 @@ namespace miniAlert
 			}
 			catch (Exception ex)
 			{
-				string ss = ex.Message;
+				_ = ex.Message;
 			}
 
 			if (e.UserState == WinQState.Offline)
@@ -201,7 +201,7 @@ namespace miniAlert
 			commonTools = new CommonTools();
 		}
 
-		public string GetUserState(string n)
+		public string GetUserState(string sUserName)
 		{
 			WinQUser oUser;
 			string sUserState = WinQState.Offline;
@@ -210,7 +210,7 @@ namespace miniAlert
 				for (int i=0;i<m_winQUsers.Count;i++)
 				{
 					oUser = (WinQUser)m_winQUsers[i];
-					if (oUser.Name == n)
+					if (oUser.Name == sUserName)
 					{
 						sUserState = oUser.State;
 						break;
@@ -280,7 +280,7 @@ namespace miniAlert
 			}
 			catch (Exception ex)
 			{
-				string ss = ex.Message;
+				_ = ex.Message;
 				if (c != null)
 					c.Close();
 				KeepAlive = false;
@@ -298,13 +298,13 @@ namespace miniAlert
 				while (KeepAlive)
 				{
 					waitEvent.Reset();
-					c.BeginReceive(this.buffWinQ, 0, 4096, SocketFlags.None, new AsyncCallback(this.RecvCallback), null);
+					c.BeginReceive(this.buffWinQ, 0, this.buffWinQ.Length, SocketFlags.None, new AsyncCallback(this.RecvCallback), null);
 					waitEvent.WaitOne();
 				}
 			}
 			catch (Exception e)
 			{
-				string ss = e.Message;
+				_ = e.Message;
 				commonTools.msgbox(e.Message, "RecvThreadAsync:", "error");
 			}
 			finally
@@ -334,7 +334,7 @@ namespace miniAlert
 					}
 					catch (Exception e)
 					{
-						sReceiveData = e.Message;
+						_ = e.Message;
 					}
 					lock (Form1.onlineUserLock)
 					{
@@ -420,10 +420,10 @@ namespace miniAlert
 			int pos = 0;
 			string sCommand = "";
 			string sValue = "";
-			string sTalkWith = "";
-			string sMessage = "";
+			string sChatFormID = "";
+			string sUserName = "";
 			string sUserState = "";
-			string v = "";
+			string sContent = "";
 			bool fFind = false;
 			WinQUser oUser;
 
@@ -431,7 +431,7 @@ namespace miniAlert
 			{
 				sCommand = GetCommandName(sText);
 				sValue = GetCommandValue(sText);
-				v = GetText(sText);
+				sContent = GetText(sText);
 				if (sCommand != "")
 				{
 					switch (sCommand)
@@ -440,15 +440,15 @@ namespace miniAlert
 							pos = sValue.LastIndexOf("#");
 							if (pos != -1)
 							{
-								sTalkWith = sValue.Substring(pos+1);
-								sMessage = sValue.Substring(0, pos);
+								sChatFormID = sValue.Substring(pos+1);
+								sUserName = sValue.Substring(0, pos);
 							}
 							else   
 							{
-								sTalkWith = "";
-								sMessage = sValue;
+								sChatFormID = "";
+								sUserName = sValue;
 							}
-							parentForm.BeginInvoke(new OpenChatFormDelegate(this.OpenChatForm), sTalkWith, sMessage, v);
+							parentForm.BeginInvoke(new OpenChatFormDelegate(this.OpenChatForm), sChatFormID, sUserName, sContent);
 							break;
 
 						case "server":
@@ -456,25 +456,25 @@ namespace miniAlert
 							{
 								if (sValue == "onlineuser")
 								{
-									string[] onlineUsers = v.Split(';'); //格式"aa:在线;bb:在线;cc:离开;dd:忙碌"
+									string[] onlineUsers = sContent.Split(';'); //格式"aa:在线;bb:在线;cc:离开;dd:忙碌"
 									for (i = 0; i < onlineUsers.Length; i++)
 									{
 										pos = onlineUsers[i].IndexOf(":");
 										if (pos != -1)
 										{
-											sMessage = onlineUsers[i].Substring(0, pos);
+											sUserName = onlineUsers[i].Substring(0, pos);
 											sUserState = onlineUsers[i].Substring(pos+1);
 										}
 										else
 										{
-											sMessage = onlineUsers[i];
+											sUserName = onlineUsers[i];
 											sUserState = WinQState.Online;
 										}
 										fFind = false;
 										for (k = 0; k < m_winQUsers.Count; k++)
 										{
 											oUser = (WinQUser)m_winQUsers[k];
-											if (oUser.Name == sMessage)
+											if (oUser.Name == sUserName)
 											{
 												fFind = true;
 												oUser.State = sUserState;
@@ -483,7 +483,7 @@ namespace miniAlert
 										}
 										if (!fFind)
 										{
-											m_winQUsers.Add(new WinQUser(sMessage, sUserState));
+											m_winQUsers.Add(new WinQUser(sUserName, sUserState));
 										}
 									}
 									OnWinQOnlineUserChange(null);
@@ -498,25 +498,25 @@ namespace miniAlert
 						case "userstate": 
 							lock (Form1.onlineUserLock)
 							{
-								string[] userStates = v.Split(';'); //格式"aa:在线;bb:在线;cc:离线;dd:忙碌"
+								string[] userStates = sContent.Split(';'); //格式"aa:在线;bb:在线;cc:离线;dd:忙碌"
 								for (i = 0; i < userStates.Length; i++)
 								{
 									fFind = false;
 									pos = userStates[i].IndexOf(":");
 									if (pos != -1)
 									{
-										sMessage = userStates[i].Substring(0, pos);
+										sUserName = userStates[i].Substring(0, pos);
 										sUserState = userStates[i].Substring(pos+1);
 									}
 									else
 									{
-										sMessage = userStates[i];
+										sUserName = userStates[i];
 										sUserState = WinQState.Offline;
 									}
 									for (k = 0; k < m_winQUsers.Count; k++)
 									{
 										oUser = (WinQUser)m_winQUsers[k];
-										if (oUser.Name == sMessage)
+										if (oUser.Name == sUserName)
 										{
 											fFind = true;
 											oUser.State = sUserState;
@@ -525,7 +525,7 @@ namespace miniAlert
 									}
 									if (!fFind)
 									{
-										m_winQUsers.Add(new WinQUser(sMessage, sUserState));
+										m_winQUsers.Add(new WinQUser(sUserName, sUserState));
 									}
 								}
 							}
@@ -573,7 +573,7 @@ namespace miniAlert
 			}
 			catch (Exception e)
 			{
-				string s = e.Message;
+				_ = e.Message;
 			}
 			KeepAlive = false;
 			fWinQLogon = false;
@@ -638,11 +638,11 @@ namespace miniAlert
 					if (sText != ""){
 						if (sText == "$USEROFFLINE$")
 						{
-							AppendRTFText(((ChatForm)chatFormList[k]).richTextBox1, "(服务器信息)", "用户不在线");
+							AppendRTFText(existingChatForm.richTextBox1, "(服务器信息)", "用户不在线");
 						}
 						else
 						{
-							AppendRTFText(((ChatForm)chatFormList[k]).richTextBox1, sTalkWith, sText);
+							AppendRTFText(existingChatForm.richTextBox1, sTalkWith, sText);
 						}
 					}
 					break;
@@ -681,7 +681,7 @@ namespace miniAlert
 			}
 			catch (Exception e)
 			{
-				string s = e.Message;
+				_ = e.Message;
 			}
 		}
 
@@ -759,7 +759,7 @@ namespace miniAlert
 				}
 				catch (Exception ex)
 				{
-					string ss = ex.Message;
+					_ = ex.Message;
 				}
 				finally
 				{
