@@ -75,7 +75,7 @@ namespace OAServer
 			}
 			catch (Exception e)
 			{
-				string s = e.Message;
+				_ = e.Message;
 			}
 			lock (m_lock)
 			{
@@ -160,7 +160,7 @@ namespace OAServer
 			}
 			catch (Exception e)
 			{
-				string s = e.Message;
+				_ = e.Message;
 			}
 			finally
 			{
@@ -267,7 +267,7 @@ namespace OAServer
 				}
 				catch (Exception e)
 				{
-					string s = e.Message;
+					_ = e.Message;
 					fOk = false;
 				}
 			}
@@ -283,7 +283,7 @@ namespace OAServer
 					}
 					catch (Exception e)
 					{
-						string s = e.Message;
+						_ = e.Message;
 					}
 					return false;
 				}
@@ -301,7 +301,7 @@ namespace OAServer
 					}
 					catch (Exception e)
 					{
-						string s = e.Message;
+						_ = e.Message;
 					}
 				}
 
@@ -361,7 +361,7 @@ namespace OAServer
 			}
 			catch (Exception e)
 			{
-				string s = e.Message;
+				_ = e.Message;
 				CloseSocket(session.c);
 			}
 		}
@@ -374,7 +374,7 @@ namespace OAServer
 			}
 			catch (Exception e)
 			{
-				string s = e.Message;
+				_ = e.Message;
 			}
 			try
 			{
@@ -382,7 +382,7 @@ namespace OAServer
 			}
 			catch (Exception e)
 			{
-				string s = e.Message;
+				_ = e.Message;
 			}
 		}
 

@@ -1,4 +1,4 @@
-// Stand-in for the office-automation (OA) web server that miniAlert talks to (GAPS.md F1 and section H).
+// Stand-in for the office-automation (OA) web server that miniAlert talks to.
 // This file: what each URL does. Paths are matched without case (the client lower-cases some of them).
 using System;
 using System.Collections.Generic;
@@ -15,7 +15,7 @@ namespace OAServer
         void Route(Req r)
         {
             r.Users = Load("users.xml", "users");
-            if (r.P == "/names.nsf" && r.Action == "login")
+            if (r.LowerPath == "/names.nsf" && r.Action == "login")
             {
                 Login(r);
                 return;
@@ -26,7 +26,7 @@ namespace OAServer
                 Html(r, "登录", LoginForm("_%INCORRECTPASSWORD%_ 用户名或密码不正确，请重新登录。", r.RedirectTo));
                 return;
             }
-            string p = r.P, a = r.Action;
+            string p = r.LowerPath, a = r.Action;
             Match m;
             XElement owner = r.Users.Root.Elements("user").FirstOrDefault(u => p.StartsWith(MailFile(u).ToLowerInvariant() + "/"));
             if (p == "/weboa/common/lorsaro.nsf/getuserinfo")
@@ -121,7 +121,7 @@ namespace OAServer
             return s.Split(new[] { ',', ';', '，', '；' }).Select(x => x.Trim()).Where(x => x != "").Distinct().ToList();
         }
 
-        #region H15 log-in, H1 user info, H9 update
+        #region log-in, user info, update
         void Login(Req r)
         {
             string name = F(r, "UserName") != "" ? F(r, "UserName") : Q(r, "UserName");
@@ -186,7 +186,7 @@ namespace OAServer
         }
         #endregion
 
-        #region H2-H4 to-dos, mail, notices
+        #region to-dos, mail, notices
         static string TodoUrl(XElement t)
         {
             return A(t, "url") != "" ? A(t, "url") : "/weboa/common/todo.nsf/0/" + A(t, "unid") + "?OpenDocument";
@@ -250,7 +250,7 @@ namespace OAServer
         }
         #endregion
 
-        #region H5 address book, H10 quick menu
+        #region address book, quick menu
         // Each P: N name, B department (its last part), A phone, C account: the columns 姓名, 部门, 电话, 账号 of the
         // client's address lists, which its search (handleSearchADB) matches.
         void PersonXml(Req r)
@@ -301,7 +301,7 @@ namespace OAServer
         }
         #endregion
 
-        #region H6-H8 schedule
+        #region schedule
         // schedule.xml: <entry unid owner date start end type related alert periodic status>text</entry>;
         // alert = "popup,sms|10|minute", periodic = "每周|2|4|<series UNID>", status 1 = done (left out).
         void ScheduleXml(Req r)
@@ -465,7 +465,7 @@ namespace OAServer
         }
         #endregion
 
-        #region H11, H13 the mail file: mail and net disk
+        #region the mail file: mail and net disk
         List<string> Folders(XElement u)
         {
             return A(u, "folders").Split('|').Where(x => x != "" && x != "我的文件").Distinct().ToList();
@@ -597,7 +597,7 @@ namespace OAServer
         }
         #endregion
 
-        #region H12, H14 created documents, replies and flows
+        #region created documents, replies and flows
         // posts.xml: every created document <post unid kind user time target db><field name="..">value</field>
         // <file name=".."/></post>; kinds memo, netdisk, flow, reply (to a document), bbsreply, comment, and the
         // sample bbstopic / worklog. The files go to files/<unid>/<name>.

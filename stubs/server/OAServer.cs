@@ -1,4 +1,4 @@
-// Stand-in for the office-automation (OA) web server that miniAlert talks to (GAPS.md F1 and section H).
+// Stand-in for the office-automation (OA) web server that miniAlert talks to.
 // It is no part of the product. It serves, on http://127.0.0.1:<port>/ only, the agents, views and forms the
 // client asks for, from the XML files of a data folder that it reads on every request and writes back when
 // something is created, changed or deleted (so a test may edit the files between two refreshes).
@@ -83,7 +83,7 @@ namespace OAServer
         class Req
         {
             public HttpListenerContext Ctx;
-            public string Method, Path, P, Action = "", RedirectTo;
+            public string Method, Path, LowerPath, Action = "", RedirectTo;
             public Dictionary<string, string> Q = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase);
             public Dictionary<string, string> F = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase);
             public List<Upload> Files = new List<Upload>();
@@ -124,7 +124,7 @@ namespace OAServer
             string query = q < 0 ? "" : raw.Substring(q + 1);
             // The client joins the server name and the mail file path ("/mail/x.nsf") with another '/'.
             r.Path = Regex.Replace(q < 0 ? raw : raw.Substring(0, q), "/{2,}", "/");
-            r.P = r.Path.ToLowerInvariant();
+            r.LowerPath = r.Path.ToLowerInvariant();
             // RedirectTo comes last and is often not escaped, so it takes the rest of the query.
             Match m = Regex.Match(query, "(^|&)RedirectTo=", RegexOptions.IgnoreCase);
             if (m.Success)

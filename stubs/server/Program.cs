@@ -1,4 +1,4 @@
-// Stand-in for the office-automation (OA) web server that miniAlert talks to (GAPS.md F1, F2): the command
+// Stand-in for the office-automation (OA) web server that miniAlert talks to: the command
 // that starts it together with the instant-messaging server (ImServer).
 //   mono bin/OAServer.exe [--port 8088] [--data DIR] [--im-port 2000]
 // or the environment variables OA_PORT, OA_DATA and OA_IM_PORT. Without a data folder it serves a fresh copy

@@ -1,5 +1,5 @@
 /*
- * Stand-in for Mono's shell-execute handler step (GAPS.md F3), not part of the product. Loaded with LD_PRELOAD:
+ * Stand-in for Mono's shell-execute handler step, not part of the product. Loaded with LD_PRELOAD:
  *     gcc -shared -fPIC -O2 -o bin/libshellexec.so stubs/shellexec/shellexec.c -ldl
  *
  * Form1.openUrl opens a page with Process.Start(url), UseShellExecute = true. Mono (6.8, Debian) does that in

@@ -37,7 +37,7 @@ namespace miniAlert.Tests
             f.Dispose();
         }
 
-        // J7: after log-in the address book is downloaded and the user's department listed; a department is listed
+        // After log-in the address book is downloaded and the user's department listed; a department is listed
         // on click, the toolbar search finds people, the person menu copies them and mails them.
         [Fact]
         public void AddressBookFromDownloadToMailingAPerson()
@@ -76,7 +76,7 @@ namespace miniAlert.Tests
             server.Stop();
         }
 
-        // The toolbar search matches names and accounts ignoring ASCII case and phone numbers (departments: J7 above).
+        // The toolbar search matches names and accounts ignoring ASCII case and phone numbers (departments: the test above).
         [Fact]
         public void SearchMatchesNameAccountDepartmentOrNumber()
         {

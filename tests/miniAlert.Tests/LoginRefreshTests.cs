@@ -8,7 +8,7 @@ using Xunit;
 
 namespace miniAlert.Tests
 {
-    // J1 log-in, J2 main window, J3 new-item alert, J4 open an item, J15 window and tray.
+    // Log-in, the main window, the new-item alert, opening an item, the window and the tray.
     public class LoginRefreshTests
     {
         static string ConfigIni { get { return Path.Combine(TestUtil.MainPath, "config.ini"); } }
@@ -57,7 +57,7 @@ namespace miniAlert.Tests
         }
 
         [Fact]
-        public void J1_LoginFillsTheStaticsAndWritesConfigIni()
+        public void LoginFillsTheStaticsAndWritesConfigIni()
         {
             File.Delete(ConfigIni);
             OAServer.OAServer server = TestUtil.StartServer();
@@ -82,7 +82,7 @@ namespace miniAlert.Tests
         // 保存密码、自动登录: the next start of the program (a copy in a fresh folder, given the config.ini of a log-in
         // with the box ticked) logs in with nothing typed, and its main window's Load makes that account's folder.
         [Fact]
-        public void J1_AutoLoginAtTheNextStartOpensTheMainWindowWithNothingTyped()
+        public void AutoLoginAtTheNextStartOpensTheMainWindowWithNothingTyped()
         {
             OAServer.OAServer server = TestUtil.StartServer();
             string dir = Path.Combine(Path.GetTempPath(), "autologin-" + Guid.NewGuid().ToString("N"));
@@ -103,7 +103,7 @@ namespace miniAlert.Tests
         }
 
         [Fact]
-        public void J1_MistakesAndAWrongPasswordAreRefusedWithNothingSaved()
+        public void MistakesAndAWrongPasswordAreRefusedWithNothingSaved()
         {
             File.Delete(ConfigIni);
             OAServer.OAServer server = TestUtil.StartServer();
@@ -129,7 +129,7 @@ namespace miniAlert.Tests
         }
 
         [Fact]
-        public void J1_ReloginAsAnotherUserListsThatUsersItems()
+        public void ReloginAsAnotherUserListsThatUsersItems()
         {
             string folder = Path.Combine(TestUtil.MainPath, "lisi");
             if (Directory.Exists(folder))
@@ -167,7 +167,7 @@ namespace miniAlert.Tests
         }
 
         [Fact]
-        public void J2_MainWindowListsTodosMailAndNoticesWithCountsInTheTabs()
+        public void MainWindowListsTodosMailAndNoticesWithCountsInTheTabs()
         {
             OAServer.OAServer server = TestUtil.StartServer();
             int todos = Count(server, "todos.xml", t => Is(t, "user"));
@@ -189,7 +189,7 @@ namespace miniAlert.Tests
         }
 
         [Fact]
-        public void J2_TheTabsFollowTheUsersFunctions()
+        public void TheTabsFollowTheUsersFunctions()
         {
             OAServer.OAServer server = TestUtil.StartServer();
             string users = Path.Combine(server.DataDir, "users.xml");
@@ -209,7 +209,7 @@ namespace miniAlert.Tests
         }
 
         [Fact]
-        public void J2_AServerCheckLineOfAnotherDateAndAStoppedServerAreRefused()
+        public void AServerCheckLineOfAnotherDateAndAStoppedServerAreRefused()
         {
             OAServer.OAServer server = TestUtil.StartServer();
             using (Boxes boxes = new Boxes())
@@ -233,7 +233,7 @@ namespace miniAlert.Tests
         }
 
         [Fact]
-        public void J3_ANewTodoOnTheServerPopsTheAlertAtTheNextRefreshAndOpensFromIt()
+        public void ANewTodoOnTheServerPopsTheAlertAtTheNextRefreshAndOpensFromIt()
         {
             OAServer.OAServer server = TestUtil.StartServer();
             // zhangsan has no to-do at first: the one that comes is new all the same.
@@ -267,7 +267,7 @@ namespace miniAlert.Tests
         }
 
         [Fact]
-        public void J4_TheHomePageATodoAMailANoticeAndTheMenusGoToTheBrowserThroughTheLoginPage()
+        public void TheHomePageATodoAMailANoticeAndTheMenusGoToTheBrowserThroughTheLoginPage()
         {
             OAServer.OAServer server = TestUtil.StartServer();
             string log = Ui.BrowserLog();
@@ -302,7 +302,7 @@ namespace miniAlert.Tests
         }
 
         [Fact]
-        public void J15_ClosingHidesToTheTrayAndExitSavesTheRecentContacts()
+        public void ClosingHidesToTheTrayAndExitSavesTheRecentContacts()
         {
             string winQ = Path.Combine(TestUtil.MainPath, "WinQ.xml");
             File.Delete(winQ);

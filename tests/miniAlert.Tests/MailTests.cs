@@ -9,7 +9,7 @@ namespace miniAlert.Tests
 {
     public class MailTests
     {
-        // J8: a new mail from the mail menu, with an attachment picked in the file dialog, is sent and arrives.
+        // A new mail from the mail menu, with an attachment picked in the file dialog, is sent and arrives.
         [Fact]
         public void NewMailWithAttachmentArrivesAtTheServer()
         {
@@ -39,7 +39,7 @@ namespace miniAlert.Tests
             server.Stop();
         }
 
-        // J8: a draft saved from a new mail (*.altavik) opens again through "open saved mail" with all its fields.
+        // A draft saved from a new mail (*.altavik) opens again through "open saved mail" with all its fields.
         [Fact]
         public void DraftSavedAndOpenedAgain()
         {
@@ -53,7 +53,7 @@ namespace miniAlert.Tests
                 Ui.OnDialog<MemoForm>(m =>
                 {
                     for (int i = 0; i < 4; i++)
-                        Ui.Box(m, Boxes4[i]).Text = fields[i];
+                        Ui.Box(m, MemoTextBoxes[i]).Text = fields[i];
                     TestUtil.Get<ListBox>(m, "listBox_attachment").Items.Add(fields[4]);
                     TestUtil.Call(m, "button_save_Click", m, EventArgs.Empty);
                     m.Close();
@@ -64,7 +64,7 @@ namespace miniAlert.Tests
                 Ui.PickFile(TestUtil.Get<OpenFileDialog>(f, "openFileDialog1"), file);
                 Ui.OnDialog<MemoForm>(m =>
                 {
-                    opened = Boxes4.Select(x => Ui.Box(m, x).Text)
+                    opened = MemoTextBoxes.Select(x => Ui.Box(m, x).Text)
                         .Concat(TestUtil.Get<ListBox>(m, "listBox_attachment").Items.Cast<string>()).ToArray();
                     m.Close();
                 });
@@ -75,9 +75,9 @@ namespace miniAlert.Tests
             Assert.Equal(fields, opened);
         }
 
-        static readonly string[] Boxes4 = { "textBox_sendTo", "textBox_copyTo", "textBox_title", "textBox_body" };
+        static readonly string[] MemoTextBoxes = { "textBox_sendTo", "textBox_copyTo", "textBox_title", "textBox_body" };
 
-        // J8: reply to a mail (only a plain mail offers it) fills the addressee and the subject.
+        // Reply to a mail (only a plain mail offers it) fills the addressee and the subject.
         [Fact]
         public void ReplyToAMailFillsAddresseeAndSubject()
         {
@@ -93,7 +93,7 @@ namespace miniAlert.Tests
                 Select(mails, "下周客户拜访安排");
                 Ui.OpenMenu(f, "contextMenu_reply", mails);
                 Assert.True(TestUtil.Get<ToolStripMenuItem>(f, "menu_replyMail").Enabled);
-                Ui.OnDialog<MemoForm>(m => { got = Boxes4.Take(3).Select(x => Ui.Box(m, x).Text).ToArray(); m.Close(); });
+                Ui.OnDialog<MemoForm>(m => { got = MemoTextBoxes.Take(3).Select(x => Ui.Box(m, x).Text).ToArray(); m.Close(); });
                 TestUtil.Call(f, "menu_replyMail_Click", f, EventArgs.Empty);
                 f.Dispose();
             }
@@ -101,7 +101,7 @@ namespace miniAlert.Tests
             Assert.Equal(new[] { "李四", "", "回复：下周客户拜访安排" }, got);
         }
 
-        // J8: deleting more than twenty mails is refused; the selected ones (a plain mail and a forum notice, whose
+        // Deleting more than twenty mails is refused; the selected ones (a plain mail and a forum notice, whose
         // URL goes on after the UNID) are deleted on the server after confirmation, and the list is refreshed.
         [Fact]
         public void DeleteMailsOnTheServer()

@@ -9,10 +9,10 @@ using Xunit;
 
 namespace miniAlert.Tests
 {
-    // J11 (net disk) and J13 (check for update).
+    // The net disk and the check for an update.
     public class NetdiskUpdateTests
     {
-        static readonly string Temp = Path.Combine(Path.GetTempPath(), "j11-" + Guid.NewGuid().ToString("N"));
+        static readonly string Temp = Path.Combine(Path.GetTempPath(), "netdisk-" + Guid.NewGuid().ToString("N"));
 
         static Form1 LoggedIn(OAServer.OAServer server)
         {
@@ -174,7 +174,7 @@ namespace miniAlert.Tests
             Assert.True(http.WriteTempPostData(new[] { "Title" }, new[] { "标题" }, null, "%%File.1"));
         }
 
-        // J13 runs with the program folder moved to a fresh one whose update.exe only leaves a mark, and with a shown
+        // The update checks run with the program folder moved to a fresh one whose update.exe only leaves a mark, and with a shown
         // form that refuses Application.Exit (Mono's Exit asks the open forms in turn and, at a refusal, stops before
         // closing anything or posting the quit message).
         sealed class ExitGuard : Form

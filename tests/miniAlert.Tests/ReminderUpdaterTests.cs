@@ -10,7 +10,7 @@ using Xunit;
 
 namespace miniAlert.Tests
 {
-    // J6 (schedule reminder: timer_alert_Tick, FindWindowEx, AlertForm2) and J14 (update.exe).
+    // The schedule reminder (timer_alert_Tick, FindWindowEx, AlertForm2) and the updater (update.exe).
     public class ReminderUpdaterTests
     {
         // Logs zhangsan in and shows Form1, whose Shown (Init, refresh) loads the schedule and sets the title.
@@ -116,7 +116,7 @@ namespace miniAlert.Tests
                     else if (f.GetType().FullName == "update.Form1" && f.Visible)
                     {
                         texts.Add(f.Text);
-                        ((Button)(confirm ? f.AcceptButton : f.CancelButton)).PerformClick();
+                        (confirm ? f.AcceptButton : f.CancelButton).PerformClick();
                     }
                 }
             };

@@ -7,7 +7,7 @@ using Xunit;
 
 namespace miniAlert.Tests
 {
-    // J9 (replies from contextMenu_reply) and J10 (a workflow document from the "new document" menu).
+    // Replies from contextMenu_reply, and a workflow document from the "new document" menu.
     public class ReplyFlowTests
     {
         // Runs act once on the first visible form of type T for which ready holds (a modal dialog of the code).
@@ -77,7 +77,7 @@ namespace miniAlert.Tests
         }
 
         [Fact]
-        public void J9_RepliesToAToDoAMailATopicAndACommentAreStored()
+        public void RepliesToAToDoAMailATopicAndACommentAreStored()
         {
             OAServer.OAServer server = TestUtil.StartServer();
             using (Boxes boxes = new Boxes())
@@ -159,7 +159,7 @@ namespace miniAlert.Tests
         }
 
         [Fact]
-        public void J10_AFlowOfTheCreateListIsDraftedWithRecipientsAndAnAttachmentAndStored()
+        public void AFlowOfTheCreateListIsDraftedWithRecipientsAndAnAttachmentAndStored()
         {
             OAServer.OAServer server = TestUtil.StartServer();
             string att = Path.Combine(Path.GetTempPath(), "方案.txt");

@@ -7,7 +7,7 @@ using Xunit;
 
 namespace miniAlert.Tests
 {
-    // J5: the schedule tab against the server stand-in, through Form1's own handlers.
+    // The schedule tab against the server stand-in, through Form1's own handlers.
     public class ScheduleTests
     {
         static T Get<T>(Form1 f, string name)

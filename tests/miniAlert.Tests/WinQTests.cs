@@ -10,7 +10,7 @@ using Xunit;
 
 namespace miniAlert.Tests
 {
-    // J12: the IM client (WinQ) of zhangsan's main window against the IM stand-in on 127.0.0.1:2000 (WinQ.cs
+    // The IM client (WinQ) of zhangsan's main window against the IM stand-in on 127.0.0.1:2000 (WinQ.cs
     // connects to port 2000 of the OA server's host), with lisi as a second client speaking the protocol by hand.
     public class WinQTests : IDisposable
     {
