@@ -32,10 +32,10 @@ namespace miniAlert
         /// <summary>
         /// 加入一条提醒。
         /// type: todo / mail / tongzhi；title: 标题；url: 文档地址；
-        /// s4: 发送人；s5: 时间；extra: 邮件的附加信息（可为空）；operation: mail / bbs / dianping。
+        /// sFrom: 发送人；sTime: 时间；extra: 邮件的附加信息（可为空）；operation: mail / bbs / dianping。
         /// 每条的高度和 refresh 计算窗口高度时一致：待办 78，邮件和通知 62，带附加信息的邮件 128。
         /// </summary>
-        public void addItem(string type, string title, string url, string s4, string s5, string extra, string operation)
+        public void addItem(string type, string title, string url, string sFrom, string sTime, string extra, string operation)
         {
             int iHeight;
             string sType;
@@ -93,7 +93,7 @@ namespace miniAlert
             label_info.ForeColor = Color.DimGray;
             label_info.Location = new Point(50, 6 + iTitleHeight + 2);
             label_info.Size = new Size(iWidth - 54, 16);
-            label_info.Text = (s4 != "") ? s4 + "  " + s5 : s5;
+            label_info.Text = (sFrom != "") ? sFrom + "  " + sTime : sTime;
 
             panel_item.Controls.Add(label_type);
             panel_item.Controls.Add(link_title);

@@ -67,7 +67,7 @@ namespace miniAlert
             }
             catch (Exception ex)
             {
-                string s = ex.Message;
+                _ = ex.Message;
             }
 
             if (this.sSendMsgKey == "EnterKey")
@@ -113,7 +113,7 @@ namespace miniAlert
             }
             catch (Exception ex)
             {
-                string s = ex.Message;
+                _ = ex.Message;
                 if (Form1.m_winQ != null)
                 {
                     Form1.m_winQ.AppendRTFText(this.richTextBox1, "(服务器信息)", "消息发送失败：" + sText);
@@ -239,7 +239,7 @@ namespace miniAlert
             }
             catch (Exception ex)
             {
-                string s = ex.Message;
+                _ = ex.Message;
             }
         }
 

@@ -885,7 +885,7 @@ namespace miniAlert
                 }
                 catch (Exception ex)
                 {
-                    string s = ex.Message;
+                    _ = ex.Message;
                     bError = true;
                 }
 

@@ -292,7 +292,7 @@ namespace miniAlert
             }
             catch (Exception ex)
             {
-                string s = ex.Message;
+                _ = ex.Message;
                 
             }
         }

@@ -24,7 +24,7 @@ namespace miniAlert
 
             this.radio_ctrlEnterKey.Checked = true;
             this.checkBox_autoClose.Checked = (Form1.g_autoCloseAlertWindowTime > 0);
-            if (Form1.g_autoCloseAlertWindowTime >= 5 && Form1.g_autoCloseAlertWindowTime <= 3600)
+            if (Form1.g_autoCloseAlertWindowTime >= this.numericUpDown_autoClose.Minimum && Form1.g_autoCloseAlertWindowTime <= this.numericUpDown_autoClose.Maximum)
             {
                 this.numericUpDown_autoClose.Value = Form1.g_autoCloseAlertWindowTime;
             }
@@ -81,7 +81,7 @@ namespace miniAlert
                         {
                             iTime *= 60;
                         }
-                        if (iTime >= 5 && iTime <= 3600)
+                        if (iTime >= this.numericUpDown_autoClose.Minimum && iTime <= this.numericUpDown_autoClose.Maximum)
                         {
                             this.numericUpDown_autoClose.Value = iTime;
                         }
@@ -90,7 +90,7 @@ namespace miniAlert
             }
             catch (Exception ex)
             {
-                string s = ex.Message;
+                _ = ex.Message;
             }
             checkBox_CheckedChanged(null, null);
         }
