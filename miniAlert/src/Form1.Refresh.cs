@@ -314,7 +314,7 @@ namespace miniAlert
 			}
 			catch (Exception e)
 			{
-				e.Message.ToString();
+				_ = e.Message;
 			}
 			finally
 			{
@@ -524,7 +524,7 @@ namespace miniAlert
 
 			IWshRuntimeLibrary.IWshShortcut shortcut = (IWshRuntimeLibrary.IWshShortcut)shell.CreateShortcut(Environment.GetFolderPath(Environment.SpecialFolder.Startup) + "\\小秘书.lnk");
 
-			shortcut.TargetPath = System.Reflection.Assembly.GetExecutingAssembly().Location; ;
+			shortcut.TargetPath = System.Reflection.Assembly.GetExecutingAssembly().Location;
 			shortcut.WorkingDirectory = Environment.CurrentDirectory;      //设置快捷方式的起始位置 
 			shortcut.WindowStyle = 1;  //设置运行方式，默认为常规窗口 
 			shortcut.Description = "样例软件";   //设置备注 
@@ -831,7 +831,7 @@ namespace miniAlert
 			}
 			catch (Exception e)
 			{
-				e.Message.ToString();
+				_ = e.Message;
 			}
 			finally
 			{
@@ -905,7 +905,7 @@ namespace miniAlert
 			}
 			catch (Exception e)
 			{
-				e.Message.ToString();
+				_ = e.Message;
 			}
 			finally
 			{
@@ -988,7 +988,7 @@ namespace miniAlert
 			}
 			catch(Exception e)
 			{
-				e.Message.ToString();
+				_ = e.Message;
 			}
 		}
 

@@ -309,7 +309,7 @@ namespace miniAlert
 						form.sType = "dianping";
 						form.sUrl = strUrl;
 						form.Text = "回复点评：" + listView2.Items[k].SubItems[2].Text.Replace("【系统提醒】","");
-						form.textBox_copyTo.Text = listView2.Items[k].SubItems[1].Text;;
+						form.textBox_copyTo.Text = listView2.Items[k].SubItems[1].Text;
 						form.ShowDialog();
 						form.Dispose();
 					}

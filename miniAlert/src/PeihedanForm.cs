@@ -138,8 +138,6 @@ namespace miniAlert
         {
             int i;
             string[] fullnames;
-            string[] postNames;
-            string[] postValues;
             string sUrl;
             string sResult;
             long iFileSize = 0;
@@ -194,7 +192,6 @@ namespace miniAlert
             string[] postFields = { "Title", "SendTo", "NextNode", "ContentBody", "ContentText", "FullContentText", 
                                       "status", "initialized", "FlowName", "CurrentNode", "DisplayCurrentNode",
                                       "SendIdea", "CopyTo" };
-            postNames = postFields;
 
             string[] postFieldValues = {
                                            textBox_title.Text,
@@ -211,7 +208,6 @@ namespace miniAlert
                                            textBox_sendIdea.Text,
                                            textBox_copyTo.Text,
                                        };
-            postValues = postFieldValues;
 
             if (comboBox2.Items.Count > 0)
             {
@@ -254,7 +250,7 @@ namespace miniAlert
             Application.DoEvents();
 
             // If the temporary data cannot be written, the UI is re-enabled and nothing is sent.
-            if (!xHttp.WriteTempPostData(postNames, postValues, fullnames, sBodyField))
+            if (!xHttp.WriteTempPostData(postFields, postFieldValues, fullnames, sBodyField))
             {
                 panel1.Enabled = true;
                 button_submit.Enabled = true;
