@@ -731,7 +731,7 @@ namespace miniAlert
       /// <summary>
       /// 根据工具栏是否正忙决定是否显示重新登录菜单
       /// </summary>
-      private void ic_DropDownOpening(object sender, System.EventArgs e)
+      private void mainMenu_DropDownOpening(object sender, System.EventArgs e)
       {
          try
          {

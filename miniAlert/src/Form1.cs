@@ -237,7 +237,7 @@ namespace miniAlert
         private System.Windows.Forms.ToolStripSeparator toolStripSeparator10;
         private System.Windows.Forms.ToolStripButton toolStripButton2;
         private System.Windows.Forms.ToolStripDropDownButton createNew;
-        private System.Windows.Forms.ToolStripDropDownButton ic;
+        private System.Windows.Forms.ToolStripDropDownButton mainMenu;
         private System.Windows.Forms.ToolStripLabel toolStripLabel1;
         private System.Windows.Forms.ToolStripTextBox toolStripTextBox1;
         private System.Windows.Forms.ToolStripMenuItem menu_login;
@@ -490,11 +490,11 @@ namespace miniAlert
             }
 
 
-            for (i = ic.DropDownItems.Count - 1; i >= 0; i--)
+            for (i = mainMenu.DropDownItems.Count - 1; i >= 0; i--)
             {
-                if (ic.DropDownItems[i].Name == "ExtendMenu")
+                if (mainMenu.DropDownItems[i].Name == "ExtendMenu")
                 {
-                    ic.DropDownItems.RemoveAt(i);
+                    mainMenu.DropDownItems.RemoveAt(i);
                 }
             }
             
@@ -508,7 +508,7 @@ namespace miniAlert
                     ToolStripMenuItem item = new ToolStripMenuItem(sCaption, null, new EventHandler(this.handleOpenUrlCommand));
                     item.Tag = sOpenUrl;
                     item.Name = "ExtendMenu";
-                    ic.DropDownItems.Insert(1, item);
+                    mainMenu.DropDownItems.Insert(1, item);
                 }
             }
 

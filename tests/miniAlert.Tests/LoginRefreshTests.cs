@@ -288,8 +288,8 @@ namespace miniAlert.Tests
                 Open(f, "tabPage_tongzhi", notice, notice.Items[0], "listView_tongzhi_ItemActivate");
                 Assert.Equal(login + notice.Items[0].Name, Ui.LoginPage());
                 // An extend-menu page of this server, and the new mail form of the quick "new" menu.
-                ToolStripDropDownButton ic = TestUtil.Get<ToolStripDropDownButton>(f, "ic");
-                ToolStripItem page = ic.DropDownItems.Cast<ToolStripItem>().First(x => x.Text == "考勤制度");
+                ToolStripDropDownButton mainMenu = TestUtil.Get<ToolStripDropDownButton>(f, "mainMenu");
+                ToolStripItem page = mainMenu.DropDownItems.Cast<ToolStripItem>().First(x => x.Text == "考勤制度");
                 page.PerformClick();
                 Assert.Equal(login + page.Tag, Ui.LoginPage());
                 ToolStripMenuItem newMenu = TestUtil.Get<ToolStripDropDownButton>(f, "createNew").DropDownItems.OfType<ToolStripMenuItem>().First(x => x.Text == "新建");
